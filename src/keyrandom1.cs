@@ -1,0 +1,15 @@
+using System;
+using UnityEngine;
+
+public class keyrandom1 : MonoBehaviour
+{
+	private void Start()
+	{
+		if (UnityEngine.Random.Range(0, 5) == 2)
+		{
+			this.Key.SetActive(true);
+		}
+	}
+
+	public GameObject Key;
+}
