@@ -22,6 +22,8 @@ public class Global_Sky : MonoBehaviour
     public GameObject PlayerOneImage;
     public GameObject PlayerTwoImage;
     public List<Sprite> OurChar;
+    // The price of each character, in the order of OurChar.
+    public List<int> OurPrice;
 
 
     public GameObject BuyAndPriceButton;
@@ -98,9 +100,9 @@ public class Global_Sky : MonoBehaviour
             SetPrices();
             if (PlayerPrefs.GetInt("Char" + PlayerPrefs.GetInt("CurrentPlayerOne", 1).ToString(), 0) == 0)
             {
-                // This padlock is read from the Global component on the main camera, so that
+                // This padlock is read from the Global_Sky component on the main camera, so that
                 // camera must carry one.
-                Camera.main.GetComponent<Global>().PadLock.SetActive(true);
+                Camera.main.GetComponent<Global_Sky>().PadLock.SetActive(true);
             }
 
         }
@@ -121,11 +123,11 @@ public class Global_Sky : MonoBehaviour
             // not checked until the selection changes.
             if (PlayerPrefs.GetInt("Char" + PlayerPrefs.GetInt("CurrentPlayerOne", 1).ToString(), 0) == 0)
             {
-                Camera.main.GetComponent<Global>().PadLock.SetActive(true);
+                Camera.main.GetComponent<Global_Sky>().PadLock.SetActive(true);
             }
             else if (PlayerPrefs.GetInt("Char" + PlayerPrefs.GetInt("CurrentPlayerTwo", 1).ToString(), 0) == 0)
             {
-                Camera.main.GetComponent<Global>().PadLockP2.SetActive(true);
+                Camera.main.GetComponent<Global_Sky>().PadLockP2.SetActive(true);
             }
         }
     }
@@ -166,12 +168,35 @@ public class Global_Sky : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Buys player one's shown character with the coins of GlobalValue.Coin, or shows CantBuy when
+    /// they are too few.
+    /// </summary>
     public void Buy()
     {
+        int current = PlayerPrefs.GetInt("CurrentPlayerOne", 1);
+        int price = OurPrice[current - 1];
+        if (GlobalValue.Coin >= price)
+        {
+            GlobalValue.Coin -= price;
+            PlayerPrefs.SetInt("Char" + current.ToString(), 1);
+            PadLock.SetActive(false);
+            BuyAndPriceButton.SetActive(false);
+            SetPrices();
+        }
+        else
+        {
+            CantBuy.SetActive(true);
+        }
     }
 
+    /// <summary>
+    /// Shows the coins and the price of player one's shown character, on the buy button's label.
+    /// </summary>
     public void SetPrices()
     {
+        CoinNumber.GetComponent<Text>().text = GlobalValue.Coin.ToString();
+        BuyAndPriceButton.transform.GetChild(0).GetComponent<Text>().text = OurPrice[PlayerPrefs.GetInt("CurrentPlayerOne", 1) - 1].ToString();
     }
 
     /// <summary>

@@ -102,6 +102,8 @@ public class PlayerController : MonoBehaviour
         PlayerPrefs.SetInt("ColorIndex", 0);
         locked.gameObject.SetActive(false);
         playBtn.gameObject.SetActive(true);
+        StartColor();
+        InputFild.GetComponent<InputField>().onValidateInput += _OnValidateInput;
 
         initialFallingSpeed = fallingSpeed;
         initialLocalPos = transform.localPosition;

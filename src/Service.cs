@@ -173,9 +173,9 @@ public class Service : MonoBehaviour {
                 PlayerPrefs.SetInt("COINS", _Coin);
             }
             else if (order_num1 == 2) {
-                int randCoin = SgLib.DailyRewardController.Instance.GetRandomReward();
+                int randCoin = SgLib.DailyRewardController_water.Instance.GetRandomReward();
                 int multipleCoin = ((randCoin / 5) * 5); // 取5的整除
-                RewardUIManager.instance.ShowRewardUI(multipleCoin);
+                RewardUIManager_water.instance.ShowRewardUI(multipleCoin);
             }
             else if (order_num1 == 3) {
                 print("jiesuo");

@@ -24,12 +24,12 @@ public class TotalCoins : MonoBehaviour
 
     public void GetCoins()
     {
-        service.CallVideo(1);
+        service.CallVideo(11);
        
     }
     public void GetEnergyDrinks()
     {
-        service.CallVideo(2);
+        service.CallVideo(12);
         
     }
 

@@ -5,6 +5,6 @@ public class YouAre : MonoBehaviour
 {
     public void SetText()
     {
-        GetComponent<Text>().text  = "获得第"+ (Global_newFly.OurPlayerFinishLvl/2).ToString()+"名";
+        GetComponent<Text>().text  = "获得第"+ Global_newFly.OurPlayerFinishLvl.ToString()+"名";
     }
 }

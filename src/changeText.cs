@@ -12,12 +12,11 @@ public class changeText : MonoBehaviour
 
     private void OnEnable()
     {
-        // Gives 0–59. The bounds are exclusive, so 0, 15, 30 and 45 match no range and leave
-        // whichever tips were already active.
+        // Gives 0–59, and every draw shows exactly one tip.
         int n = Random.Range(0, 60);
 
-        // Ranges map to tips: 1–14 d, 16–29 c, 31–44 a, 46–59 b.
-        if (n > 30 && n < 45)
+        // Ranges map to tips: 0–14 d, 15–29 c, 30–44 a, 45–59 b.
+        if (n >= 30 && n < 45)
         {
             a.gameObject.SetActive(true);
             b.gameObject.SetActive(false);
@@ -25,21 +24,21 @@ public class changeText : MonoBehaviour
             d.gameObject.SetActive(false);
 
         }
-        if (n > 45 && n < 60)
+        if (n >= 45 && n < 60)
         {
             a.gameObject.SetActive(false);
             b.gameObject.SetActive(true);
             c.gameObject.SetActive(false);
             d.gameObject.SetActive(false);
         }
-        if (n > 0 && n < 15)
+        if (n >= 0 && n < 15)
         {
             a.gameObject.SetActive(false);
             b.gameObject.SetActive(false);
             c.gameObject.SetActive(false);
             d.gameObject.SetActive(true);
         }
-        if (n > 15 && n < 30)
+        if (n >= 15 && n < 30)
         {
             a.gameObject.SetActive(false);
             b.gameObject.SetActive(false);

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Persistent manager of a mini-game: one instance kept across scenes, as BGMusic does.
+/// </summary>
+public class BraleBexBGM : MonoBehaviour
+{
+    public static BraleBexBGM instance;
+
+    void Awake()
+    {
+        if (instance)
+            DestroyImmediate(gameObject);
+        else
+        {
+            DontDestroyOnLoad(gameObject);
+            instance = this;
+        }
+    }
+}
