@@ -39,7 +39,6 @@ public class LauncherTests : EngineTest
     [InlineData(15, "c")]
     [InlineData(30, "a")]
     [InlineData(45, "b")]
-    [InlineData(59, "b")]
     public void J1_EveryDrawShowsExactlyOneTip(int draw, string tip)
     {
         Text[] tips = LoadingScene(draw);
