@@ -1,20 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// Persistent manager of a mini-game: one instance kept across scenes, as BGMusic does.
+/// Persistent manager of a mini-game, left by the menus that return to the launcher.
 /// </summary>
-public class AAManager : MonoBehaviour
+public class AAManager : PersistentManager<AAManager>
 {
-    public static AAManager instance;
-
-    void Awake()
-    {
-        if (instance)
-            DestroyImmediate(gameObject);
-        else
-        {
-            DontDestroyOnLoad(gameObject);
-            instance = this;
-        }
-    }
 }

@@ -1,20 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// Persistent manager of a mini-game: one instance kept across scenes, as BGMusic does.
+/// Persistent manager of a mini-game, left by the menus that return to the launcher.
 /// </summary>
-public class BraleBexBGM : MonoBehaviour
+public class BraleBexBGM : PersistentManager<BraleBexBGM>
 {
-    public static BraleBexBGM instance;
-
-    void Awake()
-    {
-        if (instance)
-            DestroyImmediate(gameObject);
-        else
-        {
-            DontDestroyOnLoad(gameObject);
-            instance = this;
-        }
-    }
 }

@@ -1,20 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// Persistent manager of a mini-game: one instance kept across scenes, as BGMusic does.
+/// Persistent manager of a mini-game, left by the menus that return to the launcher.
 /// </summary>
-public class JYGameBGM : MonoBehaviour
+public class JYGameBGM : PersistentManager<JYGameBGM>
 {
-    public static JYGameBGM instance;
-
-    void Awake()
-    {
-        if (instance)
-            DestroyImmediate(gameObject);
-        else
-        {
-            DontDestroyOnLoad(gameObject);
-            instance = this;
-        }
-    }
 }
