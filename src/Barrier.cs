@@ -19,7 +19,7 @@ public class Barrier : MonoBehaviour
         if (other.tag == "Barrier")
         {
             hurt++;
-            if (hurt <= hearts.Length)
+            if (hurt >= 1 && hurt <= hearts.Length)
             {
                 hearts[hurt - 1].SetActive(false);
             }
