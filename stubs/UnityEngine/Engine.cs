@@ -42,6 +42,8 @@ namespace UnityEngine
             Random.InitState(0);
             AudioListener.volume = 1;
             Physics.gravity = new Vector3(0, -9.81f, 0);
+            Physics2D.autoSyncTransforms = false;
+            Physics2D.queriesHitTriggers = Physics2D.queriesStartInColliders = true;
             RenderSettings.skybox = null;
             SceneManager.Reset();
             DG.Tweening.DOTween.Clear();

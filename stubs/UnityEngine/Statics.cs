@@ -137,8 +137,8 @@ namespace UnityEngine
     public static class Physics2D
     {
         public static bool autoSyncTransforms { get; set; }
-        public static bool queriesHitTriggers { get; set; } = true;
-        public static bool queriesStartInColliders { get; set; } = true;
+        public static bool queriesHitTriggers { get; set; }
+        public static bool queriesStartInColliders { get; set; }
     }
 
     public static class RenderSettings
