@@ -50,7 +50,6 @@ namespace UnityEngine
 
         public GameObject gameObject { get; }
         public Transform transform => gameObject.transform;
-        public Collider collider => gameObject.GetComponent<Collider>();
     }
 
     public class Material : Object

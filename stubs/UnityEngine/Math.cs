@@ -110,7 +110,6 @@ namespace UnityEngine
                 }
                 return new Vector3(Angle360(ex), Angle360(ey), Angle360(ez));
             }
-            set { this = Euler(value); }
         }
 
         static float Angle360(double rad)

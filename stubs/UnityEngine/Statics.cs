@@ -16,14 +16,11 @@ namespace UnityEngine
 
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time => (float)timeD;
         public static float realtimeSinceStartup => (float)unscaledD;
-        public static float fixedDeltaTime => Engine.FixedStep;
 
         internal static void Advance(float dt)
         {
-            unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
             timeD += deltaTime;
             unscaledD += dt;
@@ -33,7 +30,7 @@ namespace UnityEngine
         {
             timeD = unscaledD = fixedAccum = 0;
             timeScale = 1f;
-            deltaTime = unscaledDeltaTime = 0;
+            deltaTime = 0;
         }
     }
 
