@@ -153,9 +153,12 @@ public class LauncherTests : EngineTest
         SceneManager.LoadScene(scene);
         Engine.Step();
         Component[] kept = { Go("BGMusic").AddComponent<BGMusic>(), Go("AAManager").AddComponent<AAManager>(),
-            Go("JYGameBGM").AddComponent<JYGameBGM>(), Go("BraleBexBGM").AddComponent<BraleBexBGM>() };
-        Go("OpenIABEventManager"); Go("Audio Source");
-        Go("LevelSElection", Go("Canvas"), state == "open");
+            Go("JYGameBGM").AddComponent<JYGameBGM>(), Go("BraleBexBGM").AddComponent<BraleBexBGM>(),
+            Go("OpenIABEventManager").transform, Go("Audio Source").transform };
+        foreach (var k in kept) Object.DontDestroyOnLoad(k);
+        var canvas = Go("Canvas");
+        Go("LevelSElection", canvas, state == "open");
+        Go("Play Button", Go("[MENU]", canvas));
         (GameController.instance = Go("Race", active: false).AddComponent<GameController>()).isGameOver = state == "race";
         UITpyeAppear = state == "ui2" ? 2 : 1;
         TapTostart.affichscore = state != "";
@@ -181,7 +184,8 @@ public class LauncherTests : EngineTest
     [InlineData("EnterName", "HappyMain -BGMusic", "HappyMain -BGMusic")]
     [InlineData("2PlayerModeMenu", "BuddyMainMenu", "BuddyMainMenu")]
     [InlineData("MainUI2", "exit", "")]
-    [InlineData("MainScene", "MainUI", "")]
+    [InlineData("Main", "", "exit")]
+    [InlineData("MainScene", "MainUI -OpenIABEventManager -Audio Source", "")]
     [InlineData("MainScene", "", "", "open")]
     public void J4_GameExitFollowsTheScene(string scene, string service, string back, string state = "")
     {
@@ -193,7 +197,7 @@ public class LauncherTests : EngineTest
     [InlineData("BackToMainUI", "MainUI -AAManager")]
     [InlineData("BackMainUI", "MainUI -BraleBexBGM")]
     [InlineData("BaMainUI", "MainUI2", "ui2")]
-    [InlineData("backMainUI", "MainUI2", "ui2")]
+    [InlineData("backMainUI", "MainUI2 -OpenIABEventManager -Audio Source", "ui2")]
     [InlineData("OnBackMainBtnClick", "Main")]
     public void J4_BackButtonsLeaveTheGame(string button, string seen, string state = "")
     {
