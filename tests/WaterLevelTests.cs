@@ -132,6 +132,8 @@ public class WaterLevelTests : EngineTest
         Engine.Run(2);
         Assert.Equal(8f, player.transform.position.z, 3);
         Assert.True(mover.Steer < 0 && player.transform.rotation.z > 0);
+        float x = player.transform.position.x;
+        Assert.True(x < -5 && player.transform.position.y == 0);
         Assert.Equal(-2f, camera.position.z, 3);
         Assert.InRange(camera.position.y, 4.5f, 5f);
 
@@ -141,6 +143,7 @@ public class WaterLevelTests : EngineTest
         Engine.Run(1);
         Assert.Equal(14f, player.transform.position.z, 3);
         Assert.True(mover.Steer > 0 && player.transform.rotation.z < 0);
+        Assert.True(player.transform.position.x > x + 2 && player.transform.position.y == 0);
 
         Time.timeScale = 0;
         float time = particles.time;
@@ -295,10 +298,14 @@ public class WaterLevelTests : EngineTest
         PlayerPrefs.SetInt("coins", 10);
         var player = Go("Player");
         var anim = player.AddComponent<Animator>();
+        player.AddComponent<MovePlayer1>();
+        player.AddComponent<SplineWalker>();
         var end = player.AddComponent<LevelComplete>();
         end.player = player;
-        end.Endcube = Item("EndCube", 10);
+        end.Endcube = Item("EndCube");
+        end.Endcube.transform.position = new Vector3(0, 0, 6.6f);
         Wire(end);
+        (choosecontrol.touch, choosecontrol.tilt) = (false, false);
         Engine.Step();
         lm.Coins.text = "4";
         choosecontrol.touch = true;
@@ -306,7 +313,7 @@ public class WaterLevelTests : EngineTest
         Touch(player, "End");
         Assert.True(!choosecontrol.touch && Saved("unlockstatus") == 2 && anim.GetBool("fall"));
         Engine.Run(3.1f);
-        Assert.Equal(4.65f, player.transform.position.x, 2);
+        Assert.Equal(4.65f, player.transform.position.z, 2);
         Assert.False(end.rain.activeSelf);
         Engine.Run(0.15f);
         Assert.True(end.watersplash.isPlaying && end.rain.activeSelf && !end.rainimage.activeSelf);
@@ -314,6 +321,7 @@ public class WaterLevelTests : EngineTest
         Assert.True(end.rainimage.activeSelf && !end.LevelCompletePannal.activeSelf);
         Engine.Run(0.6f);
         Assert.True(end.LevelCompletePannal.activeSelf && end.CompleteCoin == 4 && AndroidMethods().Contains("show_Inter_Ad"));
+        Assert.Equal(0f, Vector3.Distance(player.transform.position, end.Endcube.transform.position), 3);
 
         lm.ThreeCoins();
         Assert.True(Asked("show_Inter_Video_Ad", 15));
