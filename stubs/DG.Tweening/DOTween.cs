@@ -29,7 +29,10 @@ namespace DG.Tweening
         static readonly List<Tween> tweens = new List<Tween>();
 
         public static Tweener To(Func<float> getter, Action<float> setter, float endValue, float duration) =>
-            Make<float>(null, getter, setter, endValue, duration, (a, b, t) => a + (b - a) * t, (a, b) => a + b);
+            Float(null, getter, setter, endValue, duration);
+
+        internal static Tweener Float(object target, Func<float> getter, Action<float> setter, float endValue, float duration) =>
+            Make(target, getter, setter, endValue, duration, (a, b, t) => a + (b - a) * t, (a, b) => a + b);
 
         internal static Tweener Make<T>(object target, Func<T> getter, Action<T> setter, T endValue, float duration,
             Func<T, T, float, T> lerp, Func<T, T, T> add)
@@ -86,9 +89,6 @@ namespace DG.Tweening
         static Tweener Vector(Transform target, Func<Vector3> get, Action<Vector3> set, Vector3 end, float duration) =>
             DOTween.Make(target, get, set, end, duration, Vector3.LerpUnclamped, (a, b) => a + b);
 
-        static Tweener Float(object target, Func<float> get, Action<float> set, float end, float duration) =>
-            DOTween.Make(target, get, set, end, duration, (a, b, t) => a + (b - a) * t, (a, b) => a + b);
-
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration) =>
             Vector(target, () => target.position, v => target.position = v, endValue, duration);
 
@@ -102,13 +102,13 @@ namespace DG.Tweening
                 (a, b) => a + b);
 
         public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration) =>
-            Float(target, () => target.localPosition.x, x => target.localPosition = new Vector3(x, target.localPosition.y, target.localPosition.z), endValue, duration);
+            DOTween.Float(target, () => target.localPosition.x, x => target.localPosition = new Vector3(x, target.localPosition.y, target.localPosition.z), endValue, duration);
 
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration) =>
-            Float(target, () => target.localPosition.y, y => target.localPosition = new Vector3(target.localPosition.x, y, target.localPosition.z), endValue, duration);
+            DOTween.Float(target, () => target.localPosition.y, y => target.localPosition = new Vector3(target.localPosition.x, y, target.localPosition.z), endValue, duration);
 
         public static Tweener DOFade(this SpriteRenderer target, float endValue, float duration) =>
-            Float(target, () => target.color.a, a => target.color.a = a, endValue, duration);
+            DOTween.Float(target, () => target.color.a, a => target.color.a = a, endValue, duration);
 
         public static int DOKill(this Component target, bool complete = false) => DOTween.Kill(target);
     }
