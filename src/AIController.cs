@@ -68,6 +68,15 @@ public class AIController : MonoBehaviour
 
         nextTime = timeBetweenChange + Random.Range(-2f, 2f);
     }
+    void OnEnable()
+    {
+        // A knock-out hides the rival, which stops a running tilt or boost before it restores these,
+        // and leaves its collider a trigger. A reset shows it again from here.
+        GetComponent<CapsuleCollider>().isTrigger = false;
+        speed = initialSpeed;
+        canRotate = true;
+        canBoost = true;
+    }
     void Update()
     {
         if (canFollow)

@@ -17,6 +17,7 @@ public class BankgameController : MonoBehaviour
     int WinValue;
 
     float time = 60f;
+    float LastTimerTick;
     float CountDownSoundTimer = 2f;
     public ShowAds SA;
     public Text[] TimerText;
@@ -195,15 +196,18 @@ public class BankgameController : MonoBehaviour
             item.text = "01 : 25";
         }
 
-        // The interval of 0.01667 s is about 60 calls per second. The decrement stops once
-        // IsGameOver is set, so the label then stays where it ended.
+        // The interval of 0.01667 s is about 60 calls per second, but a frame may run it several
+        // times or none, so each call takes off the time since the last one. The decrement stops
+        // once IsGameOver is set, so the label then stays where it ended.
+        LastTimerTick = Time.time;
         InvokeRepeating("UpdateTimer", 0.0f, 0.01667f);
     }
 
     private void UpdateTimer()
     {
         if (!IsGameOver)
-            time -= Time.deltaTime;
+            time -= Time.time - LastTimerTick;
+        LastTimerTick = Time.time;
         string minutes = Mathf.Floor(time / 60).ToString("00");
         string seconds = Mathf.Floor(time % 60).ToString("00");
         foreach (var item in TimerText)
@@ -345,6 +349,9 @@ public class BankgameController : MonoBehaviour
                     else if (ActivePlayers.Length == 3)
                     {
 
+                        // From rank 1 on, every colour on the rank's score takes its points, so tied
+                        // colours share them. A rank equal to the one above is skipped, as its
+                        // colours already have theirs. With {9, 4, 4, 0}, Blue and Green both get 2.
                         if (TournamentArray[0] == RedValue)
                         {
                             if (!IsRedWin)
@@ -366,28 +373,28 @@ public class BankgameController : MonoBehaviour
                             if (!IsRedWin)
                                 PlayerPrefs.SetInt("RedNewCount", 2);
                         }
-                        else if (TournamentArray[1] == BlueValue)
+                        if (TournamentArray[1] == BlueValue)
                         {
                             if (!IsBlueWin)
                                 PlayerPrefs.SetInt("BlueNewCount", 2);
                         }
-                        else if (TournamentArray[1] == GreenValue)
+                        if (TournamentArray[1] == GreenValue)
                         {
                             if (!IsGreenWin)
                                 PlayerPrefs.SetInt("GreenNewCount", 2);
                         }
 
-                        if (TournamentArray[2] == RedValue)
+                        if (TournamentArray[2] == RedValue && TournamentArray[2] != TournamentArray[1])
                         {
                             if (!IsRedWin)
                                 PlayerPrefs.SetInt("RedNewCount", 0);
                         }
-                        else if (TournamentArray[2] == BlueValue)
+                        if (TournamentArray[2] == BlueValue && TournamentArray[2] != TournamentArray[1])
                         {
                             if (!IsBlueWin)
                                 PlayerPrefs.SetInt("BlueNewCount", 0);
                         }
-                        else if (TournamentArray[2] == GreenValue)
+                        if (TournamentArray[2] == GreenValue && TournamentArray[2] != TournamentArray[1])
                         {
                             if (!IsGreenWin)
                                 PlayerPrefs.SetInt("GreenNewCount", 0);
@@ -421,59 +428,59 @@ public class BankgameController : MonoBehaviour
                             if (!IsRedWin)
                                 PlayerPrefs.SetInt("RedNewCount", 2);
                         }
-                        else if (TournamentArray[1] == BlueValue)
+                        if (TournamentArray[1] == BlueValue)
                         {
                             if (!IsBlueWin)
                                 PlayerPrefs.SetInt("BlueNewCount", 2);
                         }
-                        else if (TournamentArray[1] == GreenValue)
+                        if (TournamentArray[1] == GreenValue)
                         {
                             if (!IsGreenWin)
                                 PlayerPrefs.SetInt("GreenNewCount", 2);
                         }
-                        else if (TournamentArray[1] == YellowValue)
+                        if (TournamentArray[1] == YellowValue)
                         {
                             if (!IsYellowWin)
                                 PlayerPrefs.SetInt("YellowNewCount", 2);
                         }
 
-                        if (TournamentArray[2] == RedValue)
+                        if (TournamentArray[2] == RedValue && TournamentArray[2] != TournamentArray[1])
                         {
                             if (!IsRedWin)
                                 PlayerPrefs.SetInt("RedNewCount", 1);
                         }
-                        else if (TournamentArray[2] == BlueValue)
+                        if (TournamentArray[2] == BlueValue && TournamentArray[2] != TournamentArray[1])
                         {
                             if (!IsBlueWin)
                                 PlayerPrefs.SetInt("BlueNewCount", 1);
                         }
-                        else if (TournamentArray[2] == GreenValue)
+                        if (TournamentArray[2] == GreenValue && TournamentArray[2] != TournamentArray[1])
                         {
                             if (!IsGreenWin)
                                 PlayerPrefs.SetInt("GreenNewCount", 1);
                         }
-                        else if (TournamentArray[2] == YellowValue)
+                        if (TournamentArray[2] == YellowValue && TournamentArray[2] != TournamentArray[1])
                         {
                             if (!IsYellowWin)
                                 PlayerPrefs.SetInt("YellowNewCount", 1);
                         }
 
-                        if (TournamentArray[3] == RedValue)
+                        if (TournamentArray[3] == RedValue && TournamentArray[3] != TournamentArray[2])
                         {
                             if (!IsRedWin)
                                 PlayerPrefs.SetInt("RedNewCount", 0);
                         }
-                        else if (TournamentArray[3] == BlueValue)
+                        if (TournamentArray[3] == BlueValue && TournamentArray[3] != TournamentArray[2])
                         {
                             if (!IsBlueWin)
                                 PlayerPrefs.SetInt("BlueNewCount", 0);
                         }
-                        else if (TournamentArray[3] == GreenValue)
+                        if (TournamentArray[3] == GreenValue && TournamentArray[3] != TournamentArray[2])
                         {
                             if (!IsGreenWin)
                                 PlayerPrefs.SetInt("GreenNewCount", 0);
                         }
-                        else if (TournamentArray[3] == YellowValue)
+                        if (TournamentArray[3] == YellowValue && TournamentArray[3] != TournamentArray[2])
                         {
                             if (!IsYellowWin)
                                 PlayerPrefs.SetInt("YellowNewCount", 0);

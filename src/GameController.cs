@@ -49,6 +49,7 @@ public class GameController : MonoBehaviour
     Camera mainCamera;
 
     bool cameraLookPlayer;
+    Coroutine fovCoroutine;
     #endregion
 
     #region Canvases
@@ -190,7 +191,10 @@ public class GameController : MonoBehaviour
         playerController.Reset();
         aiManager.Reset();
 
-        StartCoroutine(LerpCameraFOV(60));
+        // A new ease replaces one still running, so the two never pull against each other.
+        if (fovCoroutine != null)
+            StopCoroutine(fovCoroutine);
+        fovCoroutine = StartCoroutine(LerpCameraFOV(60));
 
         progressionSlider.value = (float)followers[0].result.percent;
     }
@@ -213,7 +217,9 @@ public class GameController : MonoBehaviour
 
         cameraBrain.enabled = true;
 
-        StartCoroutine(LerpCameraFOV(40));
+        if (fovCoroutine != null)
+            StopCoroutine(fovCoroutine);
+        fovCoroutine = StartCoroutine(LerpCameraFOV(40));
         StartCoroutine("TimerCoroutine");
     }
 

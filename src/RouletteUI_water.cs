@@ -109,6 +109,8 @@ public class RouletteUI_water : MonoBehaviour
     public void StartSpinRoulette()
     {
         BackButton.gameObject.SetActive(false);
+        // The button takes no second press while it slides out; it takes presses again when it returns.
+        StartSpinButton.interactable = false;
             
         if (buttonAnimationCoroutine != null)
         {
@@ -194,6 +196,7 @@ public class RouletteUI_water : MonoBehaviour
             DOLocalMoveY(600f, 0.8f).SetRelative()
             .SetEase(Ease.InBack);
         StartSpinButton.gameObject.SetActive(true);
+        StartSpinButton.interactable = true;
         BackButton.gameObject.SetActive(true);
         buttonAnimationCoroutine = null;
     }

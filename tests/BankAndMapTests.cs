@@ -91,6 +91,14 @@ public class BankAndMapTests : EngineTest
         Assert.Equal("MainUI", SceneManager.GetActiveScene().name);
     }
 
+    [Fact]
+    public void J39_ClockCountsSecondsAtAnyFrameRate()
+    {
+        Round(2, 0, 0, "0,0,0,0");
+        Engine.Run(11.5f, 1f / 120);
+        Assert.Equal("01 : 14", clock.text);
+    }
+
     [Theory]
     [InlineData(0, 0, "")]
     [InlineData(1, 0, "P0 AI0 AI1 AI2 J0 H0 H1 H2 H3")]
@@ -111,6 +119,8 @@ public class BankAndMapTests : EngineTest
     [InlineData(3, "2,9,5,0", "0,3,2,7", "W1")]
     [InlineData(2, "2,9,0,0", "0,3,7,7", "W1")]
     [InlineData(2, "9,2,0,0", "3,0,7,7", "W0")]
+    [InlineData(4, "9,4,4,0", "3,2,2,0", "W0")]
+    [InlineData(3, "5,0,0,0", "3,2,2,7", "W0")]
     public void J39_CupPointsSavedByRankThenTournamentAfter3s(int players, string scores, string cups, string won)
     {
         Round(players, 0, 1, scores);

@@ -289,8 +289,11 @@ public class FlyRaceTests : EngineTest
         Assert.All(ais, r => Assert.InRange(Mathf.Abs(r.follower.motion.rotationOffset.z), 0.001f, 80));
         ais[1].gameObject.SendMessage("OnTriggerEnter", Tagged("Finish"));
         Assert.Equal(10.5f, ais[1].GetComponent<Rigidbody>().velocity.y, 3);
-        var hit = ais[0];
-        pf.SetPercent(0.9);
+        var hit = ais[2];
+        pf.SetPercent(0);
+        hit.gameObject.SendMessage("OnCollisionEnter", new Collision(player));
+        Engine.Step();
+        pf.SetPercent(1);
         hit.gameObject.SendMessage("OnCollisionEnter", new Collision(player));
         Assert.True(hit.toast.activeSelf);
         Assert.Equal(15, PlayerPrefs.GetInt("COINS"));
@@ -301,7 +304,17 @@ public class FlyRaceTests : EngineTest
         Assert.False(copy);
         gc.SetMenu();
         Assert.True(hit.gameObject.activeSelf);
-        Assert.Equal(0.1, hit.follower.result.percent);
+        Assert.Equal(0.2, hit.follower.result.percent, 9);
+        Assert.False(hit.GetComponent<CapsuleCollider>().isTrigger);
+        Race();
+        Assert.Equal(13, hit.follower.followSpeed);
+        float tilt = hit.follower.motion.rotationOffset.z;
+        Engine.Run(6);
+        Assert.NotEqual(tilt, hit.follower.motion.rotationOffset.z);
+        hit.SetPercent(0.95);
+        hit.gameObject.SendMessage("OnCollisionEnter", new Collision(player));
+        Engine.Step();
+        Assert.InRange(hit.follower.followSpeed, 25, 27);
     }
 
     [Theory]
@@ -347,6 +360,9 @@ public class FlyRaceTests : EngineTest
         Assert.Equal(0.12, pf.result.percent);
         Assert.True(cam.transform.position == gc.cameraMenuPosition.position);
         Assert.Equal("00:00:00", clock.text);
+        gc.SetGame();
+        Engine.Run(4);
+        Assert.InRange(gc.virtualCam.m_Lens.FieldOfView, 39.9f, 40.1f);
     }
 
     [Fact]

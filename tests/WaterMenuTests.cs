@@ -264,6 +264,8 @@ public class WaterMenuTests : EngineTest
         Assert.Equal("0.5 0.3 0.2", string.Join(" ", slices.Take(3).Select(c => c.GetComponent<Image>().fillAmount)));
         spin.onClick.Invoke();
         Assert.False(back.gameObject.activeSelf);
+        // A second tap while the button slides out: a press reaches onClick only while it is interactable.
+        if (spin.interactable) spin.onClick.Invoke();
         float turned = 0, last = 0;
         for (int i = 0; i < 510; i++)
         {
@@ -279,6 +281,7 @@ public class WaterMenuTests : EngineTest
         Engine.Run(3f);
         Assert.Equal(0, view.childCount);
         Assert.Equal("110", On(spin.gameObject, back.gameObject, view.gameObject));
+        Assert.True(spin.interactable);
     }
 
     [Fact]
