@@ -232,7 +232,7 @@ public class AIController : MonoBehaviour
         // 3 s.
         gameObject.SetActive(false);
         Vector3 pos = gameObject.transform.position;
-        Quaternion rot = new Quaternion(0, 0, 0, 0);
+        Quaternion rot = Quaternion.identity;
         Depth.GetComponent<Renderer>().material = gameObject.transform.Find("Cube").GetComponent<SkinnedMeshRenderer>().material;
         GameObject person = Instantiate (Depth, pos,rot) as GameObject;
         Destroy(person,3);

@@ -43,7 +43,7 @@ public class AiBehaviour : MonoBehaviour
         if (!Shooted)
         {
 
-            transform.GetChild(0).transform.DOLocalRotate(new Vector3(transform.GetChild(0).transform.rotation.x, transform.GetChild(0).transform.rotation.y, Random.Range(-40f, 40f)), 1);
+            transform.GetChild(0).transform.DOLocalRotate(new Vector3(transform.GetChild(0).transform.localEulerAngles.x, transform.GetChild(0).transform.localEulerAngles.y, Random.Range(-40f, 40f)), 1);
             //Change the velocity of this AI
             float change = Random.Range(-3f, 5f);
             CurrentFollowSpeed = CurrentFollowSpeed + change;

@@ -19,7 +19,7 @@ public class GetNameOnCreated : MonoBehaviour
         if (gameObject.name == "PlayerAi")
         {
             TextAsset textAsset = (TextAsset)Resources.Load("OurListOfNames");
-            lines = textAsset.text.Split('\n');
+            lines = textAsset.text.Split(new[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
             TheNameTodisplay = lines[Random.Range(0, lines.Length)];
 
         }

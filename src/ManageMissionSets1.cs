@@ -54,7 +54,7 @@ public class ManageMissionSets1 : MonoBehaviour
 				mission = 0;
 				
 			}
-			if(PlayerPrefs.GetInt("coins") >= 100000 && PlayerPrefs.GetInt("missioncompleted") == 5 && PlayerPrefs.GetInt("showed6")!=1)
+			if(PlayerPrefs.GetInt("coins") >= 10000 && PlayerPrefs.GetInt("missioncompleted") == 5 && PlayerPrefs.GetInt("showed6")!=1)
 			{
 				mission =1;
 				PlayerPrefs.SetInt("showed6", 1);

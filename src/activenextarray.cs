@@ -19,7 +19,7 @@ public class activenextarray : MonoBehaviour
         if (other.tag == "Player")
         {
             NextCoinarray.SetActive(true);
-            gameObject.SetActive(true);
+            gameObject.SetActive(false);
         }
     }
 }

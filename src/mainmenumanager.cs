@@ -310,6 +310,7 @@ public class mainmenumanager : MonoBehaviour
 	public void Charachterselection()
 	{
 		this.indexForThreeModel = 0;
+		this.indexForPlayers = Array.FindIndex(this.Players, (GameObject p) => p.activeSelf);
 		this.SelectionImages[0].SetActive(true);
 		this.SelectionImages[1].SetActive(false);
 		this.SelectionImages[2].SetActive(false);
@@ -321,6 +322,7 @@ public class mainmenumanager : MonoBehaviour
 	public void CabsSelection()
 	{
 		this.indexForThreeModel = 1;
+		this.indexForPlayers = Array.FindIndex(this.Cabs, (GameObject c) => c.activeSelf);
 		this.SelectionImages[0].SetActive(false);
 		this.SelectionImages[1].SetActive(true);
 		this.SelectionImages[2].SetActive(false);
@@ -332,6 +334,7 @@ public class mainmenumanager : MonoBehaviour
 	public void GoggleSelection()
 	{
 		this.indexForThreeModel = 2;
+		this.indexForPlayers = Array.FindIndex(this.Gogglles, (GameObject g) => g.activeSelf);
 		this.SelectionImages[0].SetActive(false);
 		this.SelectionImages[1].SetActive(false);
 		this.SelectionImages[2].SetActive(true);

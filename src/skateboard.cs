@@ -41,6 +41,7 @@ public class skateboard : MonoBehaviour
         if (other.tag == "SkateBoard")
         {
 			other.gameObject.SetActive(false);
+			time = 0;
 			CabPlayer.SetActive(false);
 			magic.SetActive(true);
 			magicsound.Play();

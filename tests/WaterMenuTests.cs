@@ -78,9 +78,9 @@ public class WaterMenuTests : EngineTest
         m.CabsSelection();
         Assert.Equal("010010", On(m.SelectionImages) + On(m.Selections));
         m.RgihtClick();
-        Assert.Equal("001", On(m.Cabs));
-        m.RgihtClick();
         Assert.Equal("100", On(m.Cabs));
+        m.RgihtClick();
+        Assert.Equal("010", On(m.Cabs));
         m.GoggleSelection();
         m.LeftClick();
         Assert.Equal("010001001", On(m.Gogglles) + On(m.SelectionImages) + On(m.Selections));
