@@ -328,9 +328,9 @@ public class BankgameController : MonoBehaviour
                     if (ActivePlayers.Length == 2)
                     {
 
-                        // Ranks are matched back to colours by score value, so on equal scores the
-                        // else-if order decides: Red, then Blue, Green, Yellow. With {9, 9, 4, 0},
-                        // both rank 0 and rank 1 resolve to Red.
+                        // Ranks are matched back to colours by score value, so here, on equal scores
+                        // the else-if order decides: Red, then Blue. With {9, 9, 0, 0}, rank 0
+                        // resolves to Red.
                         if (TournamentArray[0] == RedValue)
                         {
                             if (!IsRedWin)
