@@ -231,10 +231,8 @@ public class AIController : MonoBehaviour
         // The rival hides itself and leaves a Depth copy at its position, which is destroyed after
         // 3 s.
         gameObject.SetActive(false);
-        Vector3 pos = gameObject.transform.position;
-        Quaternion rot = Quaternion.identity;
         Depth.GetComponent<Renderer>().material = gameObject.transform.Find("Cube").GetComponent<SkinnedMeshRenderer>().material;
-        GameObject person = Instantiate (Depth, pos,rot) as GameObject;
+        GameObject person = Instantiate (Depth, gameObject.transform.position, Quaternion.identity);
         Destroy(person,3);
     }
     public void HideAI_oo()

@@ -18,8 +18,7 @@ public class CameraFollow_newFly : MonoBehaviour
         Vector3 pos =new Vector3(FollowedObject.position.x+Xoffset,FollowedObject.position.y + Yoffset, FollowedObject.position.z + Zoffset);
         // Smoothness is the fraction of the gap closed each frame: 1 snaps to the target and 0
         // never moves.
-        Vector3 transformedPosition = Vector3.Lerp(transform.position, pos, Smoothness);
-        transform.position = transformedPosition;
+        transform.position = Vector3.Lerp(transform.position, pos, Smoothness);
        
     }
 }

@@ -22,9 +22,8 @@ public class FinishPointTrigger : MonoBehaviour
         instance = this;
         SF = GetComponent<SplineFollower>();
         rb = GetComponent<Rigidbody>();
-        UnityAction method = new UnityAction(FinishBehaviour);
         // Position 1 is the spline's end. The trigger fires only while moving forward.
-        SF.AddTrigger(method, 1, Trigger.Type.Forward);
+        SF.AddTrigger(FinishBehaviour, 1, Trigger.Type.Forward);
     }
     IEnumerator finish()
     {

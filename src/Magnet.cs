@@ -38,10 +38,9 @@ public class Magnet : MonoBehaviour
 				this.time = 0f;
 				this.magneteffect.SetActive(false);
 			}
-			GameObject[] coins = this.COINS;
-			for (int i = 0; i < coins.Length; i++)
+			for (int i = 0; i < this.COINS.Length; i++)
 			{
-				Transform component = coins[i].GetComponent<Transform>();
+				Transform component = this.COINS[i].GetComponent<Transform>();
 				this.handmagnet = GameObject.FindGameObjectWithTag("hand");
 				if (this.handmagnet != null && Vector3.Distance(this.handmagnet.transform.position, component.position) < 1f)
 				{

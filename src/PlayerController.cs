@@ -312,10 +312,8 @@ public class PlayerController : MonoBehaviour
 
     Vector3 GetCorrectedMousePosition()
     {
-        Vector3 corrected;
         // The origin is moved to the screen centre; only x differences are used.
-        corrected = new Vector3(Input.mousePosition.x - Screen.width / 2, Input.mousePosition.y - Screen.height / 2, Input.mousePosition.z);
-        return corrected;
+        return new Vector3(Input.mousePosition.x - Screen.width / 2, Input.mousePosition.y - Screen.height / 2, Input.mousePosition.z);
     }
 
     bool IsFlying()

@@ -203,22 +203,19 @@ public class RouletteUI_water : MonoBehaviour
 
     public void RewardOfAddCoinsOne()
     {
-        int addOne = PlayerPrefs.GetInt("coins") + 100;
-        PlayerPrefs.SetInt("coins",addOne);
+        PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 100);
         TotalCoins.instance.totalcoins.text = (PlayerPrefs.GetInt("coins")).ToString();
     }
     
     public void RewardOfAddCoinsTwo()
     {
-        int addOne = PlayerPrefs.GetInt("coins") + 200;
-        PlayerPrefs.SetInt("coins",addOne);
+        PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 200);
         TotalCoins.instance.totalcoins.text = (PlayerPrefs.GetInt("coins")).ToString();
     }
     
     public void RewardOfAddCoinsThree()
     {
-        int addOne = PlayerPrefs.GetInt("coins") + 300;
-        PlayerPrefs.SetInt("coins",addOne);
+        PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 300);
         TotalCoins.instance.totalcoins.text = (PlayerPrefs.GetInt("coins")).ToString();
     }
 }

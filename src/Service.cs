@@ -44,8 +44,7 @@ public class Service : MonoBehaviour {
 
     void Start() {
         if (SceneManager.GetActiveScene().name =="Main") {
-            GameObject cancas = GameObject.Find("Canvas");
-            EndGameUI = cancas.transform.Find("[MENU]/Play Button").gameObject;
+            EndGameUI = GameObject.Find("Canvas").transform.Find("[MENU]/Play Button").gameObject;
         }
     }
 
@@ -404,8 +403,7 @@ public class Service : MonoBehaviour {
     }
 
     public void OpenInfo() {
-        GameObject cancas = GameObject.Find("Canvas");
-        Transform remind = cancas.transform.Find("Information");
+        Transform remind = GameObject.Find("Canvas").transform.Find("Information");
         if (remind != null) {
             remind.gameObject.SetActive(true);
         }

@@ -20,8 +20,7 @@ public class Service_water : MonoBehaviour
     {
         if ((SceneManager.GetActiveScene()).name == "MainScene")
         {
-            GameObject GameObject_Canvas = GameObject.Find("Canvas").gameObject;
-            levelSelected = GameObject_Canvas.transform.Find("LevelSElection").gameObject;
+            levelSelected = GameObject.Find("Canvas").transform.Find("LevelSElection").gameObject;
         }
 
         GlobalValue.TheRecordNumber = PlayerPrefsExtend.GetIntArray("TheRecordNumber", 0, 10);
@@ -410,8 +409,7 @@ public class Service_water : MonoBehaviour
 
     public void OpenInfo()
     {
-        GameObject Canvas = GameObject.Find("Canvas");
-        Transform Information = Canvas.transform.Find("Information");
+        Transform Information = GameObject.Find("Canvas").transform.Find("Information");
         if (Information != null)
         {
             Information.gameObject.SetActive(true);
