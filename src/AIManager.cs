@@ -25,15 +25,15 @@ public class AIManager : MonoBehaviour
     {
         for (int i = 0; i < transform.childCount; i++)
         {
-            SplineFollower aiMe = transform.GetChild(i).GetComponent<SplineFollower>();
+            SplineFollower aiFollower = transform.GetChild(i).GetComponent<SplineFollower>();
             // Spacing follows child order: with initialPercent 0.1 and percentStep 0.05, the third
             // child starts at 0.2.
-            aiMe.SetPercent(initialPercent + (i * percentStep), false);
+            aiFollower.SetPercent(initialPercent + (i * percentStep), false);
             // Integer Random.Range excludes its max, so every index stays in range; an empty array
             // throws here.
-            aiMe.transform.GetChild(0).GetChild(1).GetComponent<SkinnedMeshRenderer>().material = materials[Random.Range(0, materials.Length)];
-            aiMe.transform.GetChild(0).GetComponent<AIController>().nameText.text = aiNames[Random.Range(0, aiNames.Length)];
-            aiMe.transform.GetChild(0).GetComponent<AIController>().nameText.color = aiNamesColors[Random.Range(0, aiNamesColors.Length)];
+            aiFollower.transform.GetChild(0).GetChild(1).GetComponent<SkinnedMeshRenderer>().material = materials[Random.Range(0, materials.Length)];
+            aiFollower.transform.GetChild(0).GetComponent<AIController>().nameText.text = aiNames[Random.Range(0, aiNames.Length)];
+            aiFollower.transform.GetChild(0).GetComponent<AIController>().nameText.color = aiNamesColors[Random.Range(0, aiNamesColors.Length)];
         }
     }
 

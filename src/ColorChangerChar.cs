@@ -24,14 +24,14 @@ public class ColorChangerChar : MonoBehaviour
 
             // The int Random.Range excludes its max, so any list index can be drawn. An empty list
             // throws here.
-            int addBias = Random.Range(0, BodyColor.Count);
-            transform.GetChild(1).GetComponent<Renderer>().material.color = BodyColor[addBias];
+            int colorIndex = Random.Range(0, BodyColor.Count);
+            transform.GetChild(1).GetComponent<Renderer>().material.color = BodyColor[colorIndex];
 
-            addBias = Random.Range(0, ClothesColor.Count);
-            transform.GetChild(2).GetComponent<Renderer>().material.color = ClothesColor[addBias];
+            colorIndex = Random.Range(0, ClothesColor.Count);
+            transform.GetChild(2).GetComponent<Renderer>().material.color = ClothesColor[colorIndex];
 
-            addBias = Random.Range(0, HairColor.Count);
-            transform.GetChild(3).GetComponent<Renderer>().material.color = HairColor[addBias];
+            colorIndex = Random.Range(0, HairColor.Count);
+            transform.GetChild(3).GetComponent<Renderer>().material.color = HairColor[colorIndex];
 
             #endregion
 
@@ -48,16 +48,16 @@ public class ColorChangerChar : MonoBehaviour
             transform.GetChild(2).GetComponent<Renderer>().material = new Material(transform.GetChild(2).GetComponent<Renderer>().material);
             transform.GetChild(3).GetComponent<Renderer>().material = new Material(transform.GetChild(3).GetComponent<Renderer>().material);
 
-            int addBias = Random.Range(0, ClothesColor.Count);
-            transform.GetChild(1).GetComponent<Renderer>().material.color = ClothesColor[addBias];
+            int colorIndex = Random.Range(0, ClothesColor.Count);
+            transform.GetChild(1).GetComponent<Renderer>().material.color = ClothesColor[colorIndex];
             // Children 1 and 4 get the same clothes colour so both parts match.
-            transform.GetChild(4).GetComponent<Renderer>().material.color = ClothesColor[addBias];
+            transform.GetChild(4).GetComponent<Renderer>().material.color = ClothesColor[colorIndex];
 
-            addBias = Random.Range(0, HairColor.Count);
-            transform.GetChild(2).GetComponent<Renderer>().material.color = HairColor[addBias];
+            colorIndex = Random.Range(0, HairColor.Count);
+            transform.GetChild(2).GetComponent<Renderer>().material.color = HairColor[colorIndex];
 
-            addBias = Random.Range(0, BodyColor.Count);
-            transform.GetChild(3).GetComponent<Renderer>().material.color = BodyColor[addBias];
+            colorIndex = Random.Range(0, BodyColor.Count);
+            transform.GetChild(3).GetComponent<Renderer>().material.color = BodyColor[colorIndex];
 
             #endregion
         }

@@ -8,11 +8,11 @@ public class GetNameOnCreated : MonoBehaviour
     public string[] lines;
     public List<string> names;
     string TheNameTodisplay;
-    Text name;
+    Text nameText;
 
     void Start()
     {
-        name = GetComponent<Text>();
+        nameText = GetComponent<Text>();
 
        
         // An object with this name gets a random line from the resource, one name per line.
@@ -29,7 +29,7 @@ public class GetNameOnCreated : MonoBehaviour
             TheNameTodisplay = PlayerPrefs.GetString("NameNewFly","叫我第一名");
         }
         
-            name.text = TheNameTodisplay;
+            nameText.text = TheNameTodisplay;
 
 
 

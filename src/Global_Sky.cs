@@ -468,28 +468,28 @@ public class Global_Sky : MonoBehaviour
                     // Random.Range with int arguments excludes the max, so (1, 4) yields 1 to 3
                     // and (1, 3) yields 1 to 2. Stage 1 loads the S3 levels and stage 3 loads the
                     // S1 levels. A CurrentScene value outside 1 to 3 loads nothing.
-                    int CurrentScene = Random.Range(1, 4);
-                    if (CurrentScene == 1)
+                    int variant = Random.Range(1, 4);
+                    if (variant == 1)
                     {
                         SceneManager.LoadScene("S3-1");
                     }
-                    else if (CurrentScene == 2)
+                    else if (variant == 2)
                     {
                         SceneManager.LoadScene("S3-2");
                     }
-                    else if (CurrentScene == 3)
+                    else if (variant == 3)
                     {
                         SceneManager.LoadScene("S3-3");
                     }
                 }
                 else if (PlayerPrefs.GetInt("CurrentScene", 1) == 2)
                 {
-                    int CurrentScene = Random.Range(1, 3);
-                    if (CurrentScene == 1)
+                    int variant = Random.Range(1, 3);
+                    if (variant == 1)
                     {
                         SceneManager.LoadScene("S2-1");
                     }
-                    else if (CurrentScene == 2)
+                    else if (variant == 2)
                     {
                         SceneManager.LoadScene("S2-2");
                     }
@@ -497,12 +497,12 @@ public class Global_Sky : MonoBehaviour
                 }
                 else if (PlayerPrefs.GetInt("CurrentScene", 1) == 3)
                 {
-                    int CurrentScene = Random.Range(1, 3);
-                    if (CurrentScene == 1)
+                    int variant = Random.Range(1, 3);
+                    if (variant == 1)
                     {
                         SceneManager.LoadScene("S1-1");
                     }
-                    else if (CurrentScene == 2)
+                    else if (variant == 2)
                     {
                         SceneManager.LoadScene("S1-2");
                     }
@@ -517,28 +517,28 @@ public class Global_Sky : MonoBehaviour
             // unchanged.
             if (PlayerPrefs.GetInt("CurrentScene", 1) == 1)
             {
-                int CurrentScene = Random.Range(1, 4);
-                if (CurrentScene == 1)
+                int variant = Random.Range(1, 4);
+                if (variant == 1)
                 {
                     SceneManager.LoadScene("S3-1");
                 }
-                else if (CurrentScene == 2)
+                else if (variant == 2)
                 {
                     SceneManager.LoadScene("S3-2");
                 }
-                else if (CurrentScene == 3)
+                else if (variant == 3)
                 {
                     SceneManager.LoadScene("S3-3");
                 }
             }
             else if (PlayerPrefs.GetInt("CurrentScene", 1) == 2)
             {
-                int CurrentScene = Random.Range(1, 3);
-                if (CurrentScene == 1)
+                int variant = Random.Range(1, 3);
+                if (variant == 1)
                 {
                     SceneManager.LoadScene("S2-1");
                 }
-                else if (CurrentScene == 2)
+                else if (variant == 2)
                 {
                     SceneManager.LoadScene("S2-2");
                 }
@@ -546,12 +546,12 @@ public class Global_Sky : MonoBehaviour
             }
             else if (PlayerPrefs.GetInt("CurrentScene", 1) == 3)
             {
-                int CurrentScene = Random.Range(1, 3);
-                if (CurrentScene == 1)
+                int variant = Random.Range(1, 3);
+                if (variant == 1)
                 {
                     SceneManager.LoadScene("S1-1");
                 }
-                else if (CurrentScene == 2)
+                else if (variant == 2)
                 {
                     SceneManager.LoadScene("S1-2");
                 }

@@ -74,8 +74,8 @@ public class Global_newFly : MonoBehaviour
         int i = Random.Range(0, BuoyColor.Count);
         SplineFollowerObject.transform.GetChild(0).transform.GetChild(0).GetComponent<Renderer>().material.color = BuoyColor[i];
         Destroy(SplineFollowerObject.transform.GetChild(0).transform.GetChild(0).transform.GetChild(2).gameObject);
-        GameObject w = Instantiate(Women);
-        w.transform.parent = SplineFollowerObject.transform.GetChild(0).transform.GetChild(0).transform;
+        GameObject character = Instantiate(Women);
+        character.transform.parent = SplineFollowerObject.transform.GetChild(0).transform.GetChild(0).transform;
         if (GlobalValue.VideoAppear == 1)
         {
             GetComponent<Service>().CallVideo(10);
@@ -91,8 +91,8 @@ public class Global_newFly : MonoBehaviour
         int i = Random.Range(0, BuoyColor.Count);
         SplineFollowerObject.transform.GetChild(0).transform.GetChild(0).GetComponent<Renderer>().material.color = BuoyColor[i];
         Destroy(SplineFollowerObject.transform.GetChild(0).transform.GetChild(0).transform.GetChild(2).gameObject);
-        GameObject w = Instantiate(Man);
-        w.transform.parent = SplineFollowerObject.transform.GetChild(0).transform.GetChild(0).transform;
+        GameObject character = Instantiate(Man);
+        character.transform.parent = SplineFollowerObject.transform.GetChild(0).transform.GetChild(0).transform;
         if (GlobalValue.VideoAppear == 1)
         {
             GetComponent<Service>().CallVideo(10);

@@ -40,11 +40,11 @@ public class Magnet : MonoBehaviour
 			}
 			for (int i = 0; i < this.COINS.Length; i++)
 			{
-				Transform component = this.COINS[i].GetComponent<Transform>();
+				Transform coin = this.COINS[i].GetComponent<Transform>();
 				this.handmagnet = GameObject.FindGameObjectWithTag("hand");
-				if (this.handmagnet != null && Vector3.Distance(this.handmagnet.transform.position, component.position) < 1f)
+				if (this.handmagnet != null && Vector3.Distance(this.handmagnet.transform.position, coin.position) < 1f)
 				{
-					component.gameObject.transform.Translate((this.handmagnet.transform.position - component.position).normalized * 4f * Time.deltaTime, Space.World);
+					coin.gameObject.transform.Translate((this.handmagnet.transform.position - coin.position).normalized * 4f * Time.deltaTime, Space.World);
 				}
 			}
 		}

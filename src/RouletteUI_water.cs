@@ -180,16 +180,16 @@ public class RouletteUI_water : MonoBehaviour
         RewardViewBase.gameObject.SetActive(true);
         RewardViewIcon.gameObject.SetActive(true);
 
-        GameObject ojb4 = Instantiate(coinsPrefab, new Vector3(RewardViewBase.position.x, RewardViewBase.position.y + 0.08f, 0.0f), Quaternion.Euler(0f, 0f, 0f), RewardViewBase);
-        GameObject ojb3 = Instantiate(coinsPrefab, new Vector3(RewardViewBase.position.x, RewardViewBase.position.y - 0.08f, 0.0f), Quaternion.Euler(0f, 0f, 0f), RewardViewBase);
-        GameObject ojb2 = Instantiate(coinsPrefab, new Vector3(RewardViewBase.position.x + 0.08f, RewardViewBase.position.y, 0.0f), Quaternion.Euler(0f, 0f, 0f), RewardViewBase);
-        GameObject ojb1 = Instantiate(coinsPrefab, new Vector3(RewardViewBase.position.x - 0.08f, RewardViewBase.position.y, 0.0f), Quaternion.Euler(0f, 0f, 0f), RewardViewBase);
+        GameObject coin4 = Instantiate(coinsPrefab, new Vector3(RewardViewBase.position.x, RewardViewBase.position.y + 0.08f, 0.0f), Quaternion.Euler(0f, 0f, 0f), RewardViewBase);
+        GameObject coin3 = Instantiate(coinsPrefab, new Vector3(RewardViewBase.position.x, RewardViewBase.position.y - 0.08f, 0.0f), Quaternion.Euler(0f, 0f, 0f), RewardViewBase);
+        GameObject coin2 = Instantiate(coinsPrefab, new Vector3(RewardViewBase.position.x + 0.08f, RewardViewBase.position.y, 0.0f), Quaternion.Euler(0f, 0f, 0f), RewardViewBase);
+        GameObject coin1 = Instantiate(coinsPrefab, new Vector3(RewardViewBase.position.x - 0.08f, RewardViewBase.position.y, 0.0f), Quaternion.Euler(0f, 0f, 0f), RewardViewBase);
         
         yield return new WaitForSeconds(1.0f);
-        ojb1.transform.DOMove(targetPos.position, 0.9f).OnComplete(() => { Destroy(ojb1); });
-        ojb2.transform.DOMove(targetPos.position, 1.3f).OnComplete(() => { Destroy(ojb2); });
-        ojb3.transform.DOMove(targetPos.position, 1.6f).OnComplete(() => { Destroy(ojb3); });
-        ojb4.transform.DOMove(targetPos.position, 1.8f).OnComplete(() => { Destroy(ojb4); });
+        coin1.transform.DOMove(targetPos.position, 0.9f).OnComplete(() => { Destroy(coin1); });
+        coin2.transform.DOMove(targetPos.position, 1.3f).OnComplete(() => { Destroy(coin2); });
+        coin3.transform.DOMove(targetPos.position, 1.6f).OnComplete(() => { Destroy(coin3); });
+        coin4.transform.DOMove(targetPos.position, 1.8f).OnComplete(() => { Destroy(coin4); });
         yield return new WaitForSeconds(2.0f);
         RewardViewBase.gameObject.SetActive(false);
         StartSpinButton.transform.

@@ -127,56 +127,56 @@ public class mainmenumanager : MonoBehaviour
 		switch (this.indexForThreeModel)
 		{
 		case 0:
-			this.indexForPlayers--;
-			if (this.indexForPlayers < 0)
+			this.indexForItem--;
+			if (this.indexForItem < 0)
 			{
-				this.indexForPlayers = 2;
+				this.indexForItem = 2;
 			}
-			if (this.indexForPlayers == 1)
+			if (this.indexForItem == 1)
 			{
 				this.Stefani();
 			}
-			if (this.indexForPlayers == 2)
+			if (this.indexForItem == 2)
 			{
 				this.Jasper();
 			}
-			if (this.indexForPlayers == 0)
+			if (this.indexForItem == 0)
 			{
 				this.Pearl();
 				return;
 			}
 			break;
 		case 1:
-			this.indexForPlayers--;
-			if (this.indexForPlayers < 0)
+			this.indexForItem--;
+			if (this.indexForItem < 0)
 			{
-				this.indexForPlayers = 2;
+				this.indexForItem = 2;
 			}
-			if (this.indexForPlayers == 1)
+			if (this.indexForItem == 1)
 			{
 				this.Cab2();
 			}
-			if (this.indexForPlayers == 2)
+			if (this.indexForItem == 2)
 			{
 				this.Cab3();
 			}
-			if (this.indexForPlayers == 0)
+			if (this.indexForItem == 0)
 			{
 				this.Cab1();
 				return;
 			}
 			break;
 		case 2:
-			this.indexForPlayers--;
-			if (this.indexForPlayers < 0)
+			this.indexForItem--;
+			if (this.indexForItem < 0)
 			{
-				this.indexForPlayers = 1;
+				this.indexForItem = 1;
 			}
-			if (this.indexForPlayers == 1)
+			if (this.indexForItem == 1)
 			{
 				this.Goggle2();
 			}
-			if (this.indexForPlayers == 0)
+			if (this.indexForItem == 0)
 			{
 				this.Goggle1();
 				return;
@@ -192,56 +192,56 @@ public class mainmenumanager : MonoBehaviour
 		switch (this.indexForThreeModel)
 		{
 		case 0:
-			this.indexForPlayers++;
-			if (this.indexForPlayers > 2)
+			this.indexForItem++;
+			if (this.indexForItem > 2)
 			{
-				this.indexForPlayers = 0;
+				this.indexForItem = 0;
 			}
-			if (this.indexForPlayers == 1)
+			if (this.indexForItem == 1)
 			{
 				this.Stefani();
 			}
-			if (this.indexForPlayers == 2)
+			if (this.indexForItem == 2)
 			{
 				this.Jasper();
 			}
-			if (this.indexForPlayers == 0)
+			if (this.indexForItem == 0)
 			{
 				this.Pearl();
 				return;
 			}
 			break;
 		case 1:
-			this.indexForPlayers++;
-			if (this.indexForPlayers > 2)
+			this.indexForItem++;
+			if (this.indexForItem > 2)
 			{
-				this.indexForPlayers = 0;
+				this.indexForItem = 0;
 			}
-			if (this.indexForPlayers == 1)
+			if (this.indexForItem == 1)
 			{
 				this.Cab2();
 			}
-			if (this.indexForPlayers == 2)
+			if (this.indexForItem == 2)
 			{
 				this.Cab3();
 			}
-			if (this.indexForPlayers == 0)
+			if (this.indexForItem == 0)
 			{
 				this.Cab1();
 				return;
 			}
 			break;
 		case 2:
-			this.indexForPlayers++;
-			if (this.indexForPlayers > 1)
+			this.indexForItem++;
+			if (this.indexForItem > 1)
 			{
-				this.indexForPlayers = 0;
+				this.indexForItem = 0;
 			}
-			if (this.indexForPlayers == 1)
+			if (this.indexForItem == 1)
 			{
 				this.Goggle2();
 			}
-			if (this.indexForPlayers == 0)
+			if (this.indexForItem == 0)
 			{
 				this.Goggle1();
 				return;
@@ -310,7 +310,7 @@ public class mainmenumanager : MonoBehaviour
 	public void Charachterselection()
 	{
 		this.indexForThreeModel = 0;
-		this.indexForPlayers = Array.FindIndex(this.Players, (GameObject p) => p.activeSelf);
+		this.indexForItem = Array.FindIndex(this.Players, (GameObject p) => p.activeSelf);
 		this.SelectionImages[0].SetActive(true);
 		this.SelectionImages[1].SetActive(false);
 		this.SelectionImages[2].SetActive(false);
@@ -322,7 +322,7 @@ public class mainmenumanager : MonoBehaviour
 	public void CabsSelection()
 	{
 		this.indexForThreeModel = 1;
-		this.indexForPlayers = Array.FindIndex(this.Cabs, (GameObject c) => c.activeSelf);
+		this.indexForItem = Array.FindIndex(this.Cabs, (GameObject c) => c.activeSelf);
 		this.SelectionImages[0].SetActive(false);
 		this.SelectionImages[1].SetActive(true);
 		this.SelectionImages[2].SetActive(false);
@@ -334,7 +334,7 @@ public class mainmenumanager : MonoBehaviour
 	public void GoggleSelection()
 	{
 		this.indexForThreeModel = 2;
-		this.indexForPlayers = Array.FindIndex(this.Gogglles, (GameObject g) => g.activeSelf);
+		this.indexForItem = Array.FindIndex(this.Gogglles, (GameObject g) => g.activeSelf);
 		this.SelectionImages[0].SetActive(false);
 		this.SelectionImages[1].SetActive(false);
 		this.SelectionImages[2].SetActive(true);
@@ -401,7 +401,7 @@ public class mainmenumanager : MonoBehaviour
 
 	public GameObject menuBtns;
 
-	private int indexForPlayers;
+	private int indexForItem;
 
 	private int indexForThreeModel;
 
