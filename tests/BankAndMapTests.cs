@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J39–J40: the bank round and the level map.</summary>
+/// <summary>The bank round and the level map.</summary>
 public class BankAndMapTests : EngineTest
 {
     BankgameController c;
@@ -61,7 +61,7 @@ public class BankAndMapTests : EngineTest
     bool Moving(int seat) => seats[seat].GetComponent<ChikkenPlayer>().IsSMove;
 
     [Fact]
-    public void J39_BankRoundRunsClockScoresAndEndsWithWinnersButtonsAndAd()
+    public void BankRoundRunsClockScoresAndEndsWithWinnersButtonsAndAd()
     {
         Round(2, 1, 0, "3,5,5,0");
         Engine.Run(0.45f);
@@ -92,7 +92,7 @@ public class BankAndMapTests : EngineTest
     }
 
     [Fact]
-    public void J39_ClockCountsSecondsAtAnyFrameRate()
+    public void ClockCountsSecondsAtAnyFrameRate()
     {
         Round(2, 0, 0, "0,0,0,0");
         Engine.Run(11.5f, 1f / 120);
@@ -106,7 +106,7 @@ public class BankAndMapTests : EngineTest
     [InlineData(3, 1, "P0 P1 P2 AI2 J0 J1 J2 H0 H1 H2 H3")]
     [InlineData(3, 0, "P0 P1 P2 J0 J1 J2 H0 H1 H2")]
     [InlineData(4, 0, "P0 P1 P2 P3 J0 J1 J2 J3 H0 H1 H2 H3")]
-    public void J39_SeatsFollowPlayersAndBots(int players, int bot, string active)
+    public void SeatsFollowPlayersAndBots(int players, int bot, string active)
     {
         Round(players, bot, 0, "0,0,0,0");
         Engine.Step();
@@ -121,7 +121,7 @@ public class BankAndMapTests : EngineTest
     [InlineData(2, "9,2,0,0", "3,0,7,7", "W0")]
     [InlineData(4, "9,4,4,0", "3,2,2,0", "W0")]
     [InlineData(3, "5,0,0,0", "3,2,2,7", "W0")]
-    public void J39_CupPointsSavedByRankThenTournamentAfter3s(int players, string scores, string cups, string won)
+    public void CupPointsSavedByRankThenTournamentAfter3s(int players, string scores, string cups, string won)
     {
         Round(players, 0, 1, scores);
         Engine.Run(86.5f);
@@ -135,7 +135,7 @@ public class BankAndMapTests : EngineTest
     }
 
     [Fact]
-    public void J39_AllZeroShowsTieZeroesCupsAndRestartReloads()
+    public void AllZeroShowsTieZeroesCupsAndRestartReloads()
     {
         Round(4, 0, 1, "0,0,0,0");
         Engine.Run(88f);
@@ -159,7 +159,7 @@ public class BankAndMapTests : EngineTest
     }
 
     [Fact]
-    public void J40_MapSavesFirstRunLineFollowsVideoShownBackLoadsMain()
+    public void MapSavesFirstRunLineFollowsVideoShownBackLoadsMain()
     {
         SMenu.num = 1;
         GlobalValue.VideoAppear = 1;
@@ -182,7 +182,7 @@ public class BankAndMapTests : EngineTest
     }
 
     [Fact]
-    public void J40_SavedLevelAndNumAreReadVideoOffHidesReward()
+    public void SavedLevelAndNumAreReadVideoOffHidesReward()
     {
         PlayerPrefs.SetInt("activeLvNum", 3);
         PlayerPrefs.SetInt("num", 5);

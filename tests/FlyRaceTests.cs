@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J9–J15: the fly race of Main_Fly and Fly3.</summary>
+/// <summary>The fly race of Main_Fly and Fly3.</summary>
 public class FlyRaceTests : EngineTest
 {
     const string Wait = " 未 完 成 ", Ten = "一二三四五六七八九十";
@@ -112,7 +112,7 @@ public class FlyRaceTests : EngineTest
     static bool Asked(string method, object arg) => AndroidJavaObject.Calls.Any(c => c.method == method && c.args[0].Equals(arg));
 
     [Fact]
-    public void J9_TypedNameIsSavedAndCapped()
+    public void TypedNameIsSavedAndCapped()
     {
         Scene();
         input.Append(Ten + "百");
@@ -127,7 +127,7 @@ public class FlyRaceTests : EngineTest
     [Theory]
     [InlineData(true, "春田花花")]
     [InlineData(false, "叫我第一名")]
-    public void J9_EmptyInputKeepsRandomOrDefaultName(bool random, string kept)
+    public void EmptyInputKeepsRandomOrDefaultName(bool random, string kept)
     {
         Scene();
         Random.InitState(SeedFor(0, 187, 1));
@@ -139,7 +139,7 @@ public class FlyRaceTests : EngineTest
     }
 
     [Fact]
-    public void J10_ColourStepsWrapAndCoinsUnlock()
+    public void ColourStepsWrapAndCoinsUnlock()
     {
         PlayerPrefs.SetInt("COINS", 200);
         Scene();
@@ -159,7 +159,7 @@ public class FlyRaceTests : EngineTest
     [Theory]
     [InlineData(150, 1, true)]
     [InlineData(250, 0, false)]
-    public void J10_CoinUnlockNeedsCoinsAndSkipsUnlocked(int have, int colour, bool toast)
+    public void CoinUnlockNeedsCoinsAndSkipsUnlocked(int have, int colour, bool toast)
     {
         PlayerPrefs.SetInt("COINS", have);
         Scene();
@@ -171,7 +171,7 @@ public class FlyRaceTests : EngineTest
     }
 
     [Fact]
-    public void J10_VideoUnlockAsksVideoThree()
+    public void VideoUnlockAsksVideoThree()
     {
         PlayerPrefs.SetInt("COINS", 250);
         GlobalValue.VideoAppear = 1;
@@ -185,7 +185,7 @@ public class FlyRaceTests : EngineTest
     }
 
     [Fact]
-    public void J11_CountdownReleasesRacersAndClockRuns()
+    public void CountdownReleasesRacersAndClockRuns()
     {
         Scene();
         gc.SetGame();
@@ -204,12 +204,12 @@ public class FlyRaceTests : EngineTest
         Assert.All(ais, r => Assert.Equal(13, r.follower.followSpeed));
         Assert.Equal(new[] { gc.didi, gc.didi, gc.didi, gc.go }, cam.GetComponent<AudioSource>().oneShots);
         gc.ontime.timeSpend = 75.48f;
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.Equal("01:15:50", clock.text);
     }
 
     [Fact]
-    public void J12_LiveRankAndSliderFollowThePlayer()
+    public void LiveRankAndSliderFollowThePlayer()
     {
         Scene();
         gc.SetGame();
@@ -225,7 +225,7 @@ public class FlyRaceTests : EngineTest
     [Theory]
     [InlineData(0.3, "第 1 名")]
     [InlineData(0.1, "第 4 名")]
-    public void J12_RankCountsRivalsAtOrAhead(double percent, string expected)
+    public void RankCountsRivalsAtOrAhead(double percent, string expected)
     {
         Scene();
         gc.SetGame();
@@ -236,7 +236,7 @@ public class FlyRaceTests : EngineTest
     }
 
     [Fact]
-    public void J13_SwipeTakesOffFliesAndLandsOnRoad()
+    public void SwipeTakesOffFliesAndLandsOnRoad()
     {
         Scene();
         Race();
@@ -263,7 +263,7 @@ public class FlyRaceTests : EngineTest
     }
 
     [Fact]
-    public void J13_RollWaitsForGoAndIsClamped()
+    public void RollWaitsForGoAndIsClamped()
     {
         Scene(maxAngle: 60);
         gc.SetGame();
@@ -275,7 +275,7 @@ public class FlyRaceTests : EngineTest
     }
 
     [Fact]
-    public void J14_RivalsSpacedTiltJumpAndKnockOut()
+    public void RivalsSpacedTiltJumpAndKnockOut()
     {
         Scene();
         for (int i = 0; i < 3; i++)
@@ -320,7 +320,7 @@ public class FlyRaceTests : EngineTest
     [Theory]
     [InlineData("Main_Fly", 13, 27)]
     [InlineData("Fly3", 35, 60)]
-    public void J14_RivalAheadOfPlayerIsBoosted(string scene, float cruise, float boost)
+    public void RivalAheadOfPlayerIsBoosted(string scene, float cruise, float boost)
     {
         Scene(scene);
         Race();
@@ -334,7 +334,7 @@ public class FlyRaceTests : EngineTest
     }
 
     [Fact]
-    public void J15_FinishJumpWinBoardAndBackToMenu()
+    public void FinishJumpWinBoardAndBackToMenu()
     {
         Scene();
         Race();
@@ -366,7 +366,7 @@ public class FlyRaceTests : EngineTest
     }
 
     [Fact]
-    public void J15_GameoverEndsTheRaceOnce()
+    public void GameoverEndsTheRaceOnce()
     {
         Scene();
         Race();

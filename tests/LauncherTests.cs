@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static GlobalValue;
 
-/// <summary>J1–J8: the launcher scenes and the bridge to the Android side.</summary>
+/// <summary>The launcher scenes and the bridge to the Android side.</summary>
 public class LauncherTests : EngineTest
 {
     Text[] LoadingScene(int draw)
@@ -23,7 +23,7 @@ public class LauncherTests : EngineTest
     }
 
     [Fact]
-    public void J1_LoadingShowsOneTipAsksUiTypeAndLoadsMainUi()
+    public void LoadingShowsOneTipAsksUiTypeAndLoadsMainUi()
     {
         Text[] tips = LoadingScene(7);
         Assert.Equal(new[] { "d" }, tips.Where(t => t.gameObject.activeSelf).Select(t => t.name));
@@ -40,14 +40,14 @@ public class LauncherTests : EngineTest
     [InlineData(15, "c")]
     [InlineData(30, "a")]
     [InlineData(45, "b")]
-    public void J1_EveryDrawShowsExactlyOneTip(int draw, string tip)
+    public void EveryDrawShowsExactlyOneTip(int draw, string tip)
     {
         Text[] tips = LoadingScene(draw);
         Assert.Equal(new[] { tip }, tips.Where(t => t.gameObject.activeSelf).Select(t => t.name));
     }
 
     [Fact]
-    public void J1_UiTypeTwoLoadsMainUi2()
+    public void UiTypeTwoLoadsMainUi2()
     {
         LoadingScene(7);
         AndroidJavaObject.Answer("GetUIType", "2");
@@ -93,7 +93,7 @@ public class LauncherTests : EngineTest
     [InlineData("game_4", "SkyMan", "Main_ST", "抛人乐园尖叫模式")]
     [InlineData("game_5", "newBoy", "NewFlyBoyGirl", "水上乐园极速模式")]
     [InlineData("game_6", "game5", "MainScene", "水上乐园跑酷模拟")]
-    public void J2_MenuStartsThePickedGame(string button, string preview, string scene, string title)
+    public void MenuStartsThePickedGame(string button, string preview, string scene, string title)
     {
         var m = MainUi();
         PlayerPrefs.SetInt("COINS", 70);
@@ -109,7 +109,7 @@ public class LauncherTests : EngineTest
     }
 
     [Fact]
-    public void J2_ShortcutsAndMoreGames()
+    public void ShortcutsAndMoreGames()
     {
         var m = MainUi();
         m.GameBtn_1Selected();
@@ -127,7 +127,7 @@ public class LauncherTests : EngineTest
     }
 
     [Fact]
-    public void J3_CommentUnlocksStickman()
+    public void CommentUnlocksStickman()
     {
         var menu = MainUi();
         Answer("GetValueOfCommentCallback", "1");
@@ -187,7 +187,7 @@ public class LauncherTests : EngineTest
     [InlineData("Main", "", "exit")]
     [InlineData("MainScene", "MainUI -OpenIABEventManager -Audio Source", "")]
     [InlineData("MainScene", "", "", "open")]
-    public void J4_GameExitFollowsTheScene(string scene, string service, string back, string state = "")
+    public void GameExitFollowsTheScene(string scene, string service, string back, string state = "")
     {
         Assert.Equal(service, Exit(scene, state, c => c.SendMessage("GameExit")));
         Assert.Equal(back, Exit(scene, state, c => Go("Back").AddComponent<BackMainScene>().GameExit()));
@@ -199,7 +199,7 @@ public class LauncherTests : EngineTest
     [InlineData("BaMainUI", "MainUI2", "ui2")]
     [InlineData("backMainUI", "MainUI2 -OpenIABEventManager -Audio Source", "ui2")]
     [InlineData("OnBackMainBtnClick", "Main")]
-    public void J4_BackButtonsLeaveTheGame(string button, string seen, string state = "")
+    public void BackButtonsLeaveTheGame(string button, string seen, string state = "")
     {
         Assert.Equal(seen, Exit(button == "backMainUI" ? "MainScene" : "Game", state, c =>
         {
@@ -213,7 +213,7 @@ public class LauncherTests : EngineTest
     }
 
     [Theory, InlineData(false), InlineData(true)]
-    public void J5_AndroidSettingsAreKept(bool water)
+    public void AndroidSettingsAreKept(bool water)
     {
         Bridge(water);
         int[] Settings() => new[] { VideoAppear, CommentAppear, UITpyeAppear, GetNoTest_BL, GetShowAdsLevel };
@@ -227,7 +227,7 @@ public class LauncherTests : EngineTest
     }
 
     [Theory, InlineData(false), InlineData(true)]
-    public void J6_RequestsReachTheAndroidSide(bool water)
+    public void RequestsReachTheAndroidSide(bool water)
     {
         var camera = Bridge(water);
         AndroidJavaObject.Calls.Clear();
@@ -244,7 +244,7 @@ public class LauncherTests : EngineTest
     }
 
     [Theory, InlineData(false, "COINS"), InlineData(true, "Coin")]
-    public void J7_AndroidYesGrants(bool water, string key)
+    public void AndroidYesGrants(bool water, string key)
     {
         var camera = Bridge(water);
         var buy1 = Go("Buy1", Go("Commodity1", Go("MainMenuShop(Clone)", Go("Shop", Go("MainMenuBackground", Go("Canvas"))))));
@@ -269,7 +269,7 @@ public class LauncherTests : EngineTest
     }
 
     [Fact]
-    public void J7_VideoAnswerGrantsByOrder()
+    public void VideoAnswerGrantsByOrder()
     {
         var service = Bridge(false).GetComponent<Service>();
         service.gameObject.AddComponent<Service_water>();
@@ -300,7 +300,7 @@ public class LauncherTests : EngineTest
     }
 
     [Fact]
-    public void J8_LotteryTimesStartADayAgo()
+    public void LotteryTimesStartADayAgo()
     {
         System.DateTime dayAgo = System.DateTime.Now.AddDays(-1);
         Assert.All(ReadLottery(), t => Assert.InRange(t, dayAgo, dayAgo.AddSeconds(5)));

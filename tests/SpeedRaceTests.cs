@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J16–J20: the speed race (NewFlyBoyGirl).</summary>
+/// <summary>The speed race (NewFlyBoyGirl).</summary>
 public class SpeedRaceTests : EngineTest
 {
     static readonly Color Red = new Color(1, 0, 0), Hair = new Color(0, 0, 1), Cloth = new Color(0, 1, 0), Skin = new Color(1, 1, 0);
@@ -96,7 +96,7 @@ public class SpeedRaceTests : EngineTest
     Text Named(string name) => Label(name).gameObject.AddComponent<GetNameOnCreated>().GetComponent<Text>();
 
     [Fact]
-    public void J16_NamesAreSavedAndShown()
+    public void NamesAreSavedAndShown()
     {
         Scene(0);
         var field = Go("NameField").AddComponent<InputField>();
@@ -121,7 +121,7 @@ public class SpeedRaceTests : EngineTest
     }
 
     [Fact]
-    public void J17_SwitchSeatsAColouredRiderAndAsksVideo10()
+    public void SwitchSeatsAColouredRiderAndAsksVideo10()
     {
         Scene(0);
         AndroidJavaObject.Answer("GetValueOfVideoCallback", "1");
@@ -141,7 +141,7 @@ public class SpeedRaceTests : EngineTest
     }
 
     [Fact]
-    public void J17_SoapChangesColourEvery1_5s()
+    public void SoapChangesColourEvery1_5s()
     {
         var soap = Go("Soap").AddComponent<ParticleSystem>();
         var rider = Go("Rider", active: false);
@@ -163,7 +163,7 @@ public class SpeedRaceTests : EngineTest
     }
 
     [Fact]
-    public void J18_StartSendsEveryoneOffAndMovesTheCamera()
+    public void StartSendsEveryoneOffAndMovesTheCamera()
     {
         Scene(5, 5, 5, 5, 5);
         var follow = Go("CameraRig").AddComponent<CameraFollow_newFly>();
@@ -187,7 +187,7 @@ public class SpeedRaceTests : EngineTest
     }
 
     [Fact]
-    public void J19_BodyKnocksRivalsOffAndCountsThem()
+    public void BodyKnocksRivalsOffAndCountsThem()
     {
         Global_newFly.Killed = 3;
         Scene(0, 5, 5);
@@ -208,7 +208,7 @@ public class SpeedRaceTests : EngineTest
     }
 
     [Fact]
-    public void J20_ThirdAfterTwoRivalsReadsThirdPlace()
+    public void ThirdAfterTwoRivalsReadsThirdPlace()
     {
         Global_newFly.PlayerFinished = 5;
         Scene(40, 100, 50, 20);
@@ -232,7 +232,7 @@ public class SpeedRaceTests : EngineTest
     }
 
     [Fact]
-    public void J20_BucketTouchShowsDropsFor2s()
+    public void BucketTouchShowsDropsFor2s()
     {
         Scene(0);
         var drops = Go("Drops", active: false);

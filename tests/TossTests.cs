@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J21–J25: the toss game's menus, its round and its music.</summary>
+/// <summary>The toss game's menus, its round and its music.</summary>
 public class TossTests : EngineTest
 {
     Global_Sky Menu(string scene)
@@ -38,7 +38,7 @@ public class TossTests : EngineTest
     static string Says(GameObject go) => go.GetComponent<Text>().text;
 
     [Fact]
-    public void J21_MenusStepStagesAndCharactersAndSaveTheMode()
+    public void MenusStepStagesAndCharactersAndSaveTheMode()
     {
         PlayerPrefs.SetInt("PlayerOneScore", 7);
         var sky = Menu("1PlayerModeMenu");
@@ -62,7 +62,7 @@ public class TossTests : EngineTest
     [InlineData("OnePlayerMode", "1PlayerModeMenu")]
     [InlineData("MainMenuButton", "BuddyMainMenu")]
     [InlineData("BackHappyMain", "HappyMain")]
-    public void J21_MenuButtonsLoadTheirScenes(string button, string scene)
+    public void MenuButtonsLoadTheirScenes(string button, string scene)
     {
         var sky = Menu("BuddyMainMenu");
         typeof(Global_Sky).GetMethod(button).Invoke(sky, null);
@@ -73,14 +73,14 @@ public class TossTests : EngineTest
     [Theory]
     [InlineData(2, true)]
     [InlineData(3, false)]
-    public void J21_GmCourseShowsWhileFewerThanThreeGames(int games, bool shown)
+    public void GmCourseShowsWhileFewerThanThreeGames(int games, bool shown)
     {
         PlayerPrefs.SetInt("GameCourse", games);
         Assert.Equal(shown, Menu("BuddyMainMenu").GmCourse.activeSelf);
     }
 
     [Fact]
-    public void J21_PlayerOneWrapsBothWaysAndUnlockedClearsPadlock()
+    public void PlayerOneWrapsBothWaysAndUnlockedClearsPadlock()
     {
         var sky = Menu("1PlayerModeMenu");
         sky.PreviousPlayerOneChar();
@@ -95,7 +95,7 @@ public class TossTests : EngineTest
     [Theory]
     [InlineData(2, 3, true, false)]
     [InlineData(1, 3, false, true)]
-    public void J21_TwoPlayerMenuLocksTheFirstLockedSide(int one, int two, bool lockOne, bool lockTwo)
+    public void TwoPlayerMenuLocksTheFirstLockedSide(int one, int two, bool lockOne, bool lockTwo)
     {
         PlayerPrefs.SetInt("CurrentPlayerOne", one);
         PlayerPrefs.SetInt("CurrentPlayerTwo", two);
@@ -106,7 +106,7 @@ public class TossTests : EngineTest
     }
 
     [Fact]
-    public void J21_PlayerTwoWrapsWithItsOwnPadlock()
+    public void PlayerTwoWrapsWithItsOwnPadlock()
     {
         var sky = Menu("2PlayerModeMenu");
         sky.PreviousPlayerTwoChar();
@@ -118,7 +118,7 @@ public class TossTests : EngineTest
     }
 
     [Fact]
-    public void J22_BuyPaysUnlocksAndShowsTheCoinsLeft()
+    public void BuyPaysUnlocksAndShowsTheCoinsLeft()
     {
         GlobalValue.Coin = 60;
         var sky = Menu("1PlayerModeMenu");
@@ -130,7 +130,7 @@ public class TossTests : EngineTest
     }
 
     [Fact]
-    public void J22_TooFewCoinsShowCantBuy()
+    public void TooFewCoinsShowCantBuy()
     {
         GlobalValue.Coin = 59;
         var sky = Menu("1PlayerModeMenu");
@@ -149,7 +149,7 @@ public class TossTests : EngineTest
     }
 
     [Fact]
-    public void J23_StartCountsTheGameAndLoadsAStageVariant()
+    public void StartCountsTheGameAndLoadsAStageVariant()
     {
         Start(Menu("1PlayerModeMenu"), 2, 3, 2);
         Assert.Equal("S2-2", SceneManager.GetActiveScene().name);
@@ -159,7 +159,7 @@ public class TossTests : EngineTest
     [Theory]
     [InlineData(1, 4, 3, "S3-3")]
     [InlineData(3, 3, 1, "S1-1")]
-    public void J23_EachStageLoadsItsOwnVariants(int stage, int max, int draw, string level)
+    public void EachStageLoadsItsOwnVariants(int stage, int max, int draw, string level)
     {
         Start(Menu("2PlayerModeMenu"), stage, max, draw);
         Assert.Equal(level, SceneManager.GetActiveScene().name);
@@ -168,7 +168,7 @@ public class TossTests : EngineTest
     [Theory]
     [InlineData("1PlayerModeMenu", "1PlayerModeMenu")]
     [InlineData("BuddyMainMenu", "S3-1")]
-    public void J23_PadlockBlocksOnlyInModeMenusAndOnlyThoseCount(string menu, string loaded)
+    public void PadlockBlocksOnlyInModeMenusAndOnlyThoseCount(string menu, string loaded)
     {
         var sky = Menu(menu);
         sky.PadLockP2.SetActive(true);
@@ -195,7 +195,7 @@ public class TossTests : EngineTest
     }
 
     [Fact]
-    public void J24_TapTossesGroundScrollsThenScoresShow()
+    public void TapTossesGroundScrollsThenScoresShow()
     {
         var (ground, last, high, best) = Toss();
         Assert.Equal((0f, " ", " ", " "), (ground.velocity.y, last.text, high.text, best.text));
@@ -209,7 +209,7 @@ public class TossTests : EngineTest
     }
 
     [Fact]
-    public void J24_BestIsKeptUnlessBeaten()
+    public void BestIsKeptUnlessBeaten()
     {
         PlayerPrefs.SetFloat("BestScore", 100);
         var (_, last, high, best) = Toss();
@@ -221,7 +221,7 @@ public class TossTests : EngineTest
     }
 
     [Fact]
-    public void J25_MusicStaysOnceAndEffectsRun()
+    public void MusicStaysOnceAndEffectsRun()
     {
         var bgm = Go("BGM");
         bgm.AddComponent<BGMusic>();

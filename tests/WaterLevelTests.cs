@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// J33–J38: a level of the water runner ("dummy").
+// A level of the water runner ("dummy").
 public class WaterLevelTests : EngineTest
 {
     static GameObject[] Set(int n, bool shown = false) =>
@@ -84,7 +84,7 @@ public class WaterLevelTests : EngineTest
         { Drawn<keyrandom>(draw).Key, Drawn<keyrandom1>(draw).Key, Drawn<keyrandom2>(draw).heart, Drawn<heartrandom>(draw).Key });
 
     [Fact]
-    public void J33_LevelShowsLevelRiderAndWaitsForTouchControls()
+    public void LevelShowsLevelRiderAndWaitsForTouchControls()
     {
         (mainmenumanager.charachternum, mainmenumanager.cabnum, mainmenumanager.gogglenum) = (1, 2, 1);
         PlayerPrefs.SetInt("currentcoin", 7);
@@ -116,7 +116,7 @@ public class WaterLevelTests : EngineTest
     }
 
     [Fact]
-    public void J34_RideSteerFollowAndRealTimeParticles()
+    public void RideSteerFollowAndRealTimeParticles()
     {
         choosecontrol.touch = true;
         var player = Go("Player");
@@ -153,7 +153,7 @@ public class WaterLevelTests : EngineTest
     }
 
     [Fact]
-    public void J35_PickupsCountShowAndWearOff()
+    public void PickupsCountShowAndWearOff()
     {
         var player = Player();
         var handMesh = Item("hand").AddComponent<MeshRenderer>();
@@ -205,13 +205,13 @@ public class WaterLevelTests : EngineTest
     [Theory]
     [InlineData(2, 4)]
     [InlineData(4, 0)]
-    public void J35_RandomItemsShowOnTheirDrawOnly(int draw, int shown)
+    public void RandomItemsShowOnTheirDrawOnly(int draw, int shown)
     {
         Assert.Equal(shown, RandomItemsShown(draw).Length);
     }
 
     [Fact]
-    public void J36_ThirdHitFailsAndAKeyRevives()
+    public void ThirdHitFailsAndAKeyRevives()
     {
         var lm = Level();
         PlayerPrefs.SetInt("keys", 2);
@@ -231,7 +231,7 @@ public class WaterLevelTests : EngineTest
     }
 
     [Fact]
-    public void J36_WithoutKeysSaveMeShowsNotEnoughKeys()
+    public void WithoutKeysSaveMeShowsNotEnoughKeys()
     {
         var lm = Level();
         Touch(Player(), "Barrier", 3);
@@ -242,7 +242,7 @@ public class WaterLevelTests : EngineTest
     }
 
     [Fact]
-    public void J36_WithVideosTheWatchedVideoRevives()
+    public void WithVideosTheWatchedVideoRevives()
     {
         var lm = Level(1, 1);
         Touch(Player(), "Barrier", 3);
@@ -255,7 +255,7 @@ public class WaterLevelTests : EngineTest
     }
 
     [Fact]
-    public void J36_HitAfterAHeartAtFullHealthKeepsEveryHeart()
+    public void HitAfterAHeartAtFullHealthKeepsEveryHeart()
     {
         var player = Player();
         Touch(player, "heart");
@@ -264,7 +264,7 @@ public class WaterLevelTests : EngineTest
     }
 
     [Fact]
-    public void J37_PauseResumeAndHome()
+    public void PauseResumeAndHome()
     {
         var lm = Level();
         lm.Pause();
@@ -281,7 +281,7 @@ public class WaterLevelTests : EngineTest
     [InlineData("Restart", 5, "dummy", 5)]
     [InlineData("Next", 5, "dummy", 6)]
     [InlineData("Next", 15, "MainScene", 15)]
-    public void J37_RestartAndNextLoadTheirScene(string button, int level, string scene, int next)
+    public void RestartAndNextLoadTheirScene(string button, int level, string scene, int next)
     {
         SceneManager.buildScenes.AddRange(new[] { "", "", "", "", "", "", "dummy" });
         var lm = Level(level);
@@ -292,7 +292,7 @@ public class WaterLevelTests : EngineTest
     }
 
     [Fact]
-    public void J38_EndDropCompletesAndThreeCoinsTriples()
+    public void EndDropCompletesAndThreeCoinsTriples()
     {
         var lm = Level(2);
         PlayerPrefs.SetInt("coins", 10);

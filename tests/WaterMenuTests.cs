@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J26–J32: the water runner's menus (MainScene).</summary>
+/// <summary>The water runner's menus (MainScene).</summary>
 public class WaterMenuTests : EngineTest
 {
     Button spin, back;
@@ -53,7 +53,7 @@ public class WaterMenuTests : EngineTest
     }
 
     [Fact]
-    public void J26_MainMenuLoadsThenTabsAndArrowsCycleWithWrap()
+    public void MainMenuLoadsThenTabsAndArrowsCycleWithWrap()
     {
         Scene();
         GlobalValue.VideoAppear = 1;
@@ -94,7 +94,7 @@ public class WaterMenuTests : EngineTest
     }
 
     [Fact]
-    public void J27_ShopPaysSavesAndShowsSelect()
+    public void ShopPaysSavesAndShowsSelect()
     {
         Save(("coins", 6500), ("bottle", 100));
         var s = Wire<BuyStefani>();
@@ -120,7 +120,7 @@ public class WaterMenuTests : EngineTest
     [InlineData(2, "BuyCab2", "bottle", 19, 0.5f)]
     [InlineData(3, "BuyCab2", "bottle", 39, 0.5f)]
     [InlineData(4, "BuyGoogle2", "bottle", 39, 0.5f)]
-    public void J27_TooLittleShowsATipAndPaysNothing(int row, string buy, string money, int have, float tip)
+    public void TooLittleShowsATipAndPaysNothing(int row, string buy, string money, int have, float tip)
     {
         Save((money, have));
         MonoBehaviour b = new System.Func<MonoBehaviour>[]
@@ -136,7 +136,7 @@ public class WaterMenuTests : EngineTest
     }
 
     [Fact]
-    public void J28_ChoiceKeepsBoughtItemsThenLevelLoadsDummy()
+    public void ChoiceKeepsBoughtItemsThenLevelLoadsDummy()
     {
         Save(("BuyJasper", 1), ("BuyCab2", 1), ("unlockstatus", 2));
         Scene();
@@ -162,7 +162,7 @@ public class WaterMenuTests : EngineTest
     }
 
     [Fact]
-    public void J29_CountersShowSavesAndVideos11And12Pay()
+    public void CountersShowSavesAndVideos11And12Pay()
     {
         Scene();
         Save(("coins", 40));
@@ -199,7 +199,7 @@ public class WaterMenuTests : EngineTest
     }
 
     [Fact]
-    public void J30_DueRewardIsRoundedDownPaidThenTheWaitShows()
+    public void DueRewardIsRoundedDownPaidThenTheWaitShows()
     {
         var r = Daily();
         Assert.Equal("点击礼包领取奖励", r.dailyRewardBtnText.text);
@@ -214,7 +214,7 @@ public class WaterMenuTests : EngineTest
     }
 
     [Fact]
-    public void J30_WithVideosTheRewardComesWithVideo17()
+    public void WithVideosTheRewardComesWithVideo17()
     {
         GlobalValue.VideoAppear = 1;
         var r = Daily();
@@ -256,7 +256,7 @@ public class WaterMenuTests : EngineTest
     }
 
     [Fact]
-    public void J31_SpinTurnsIntoTheChosenSlicePaysItAndFliesCoins()
+    public void SpinTurnsIntoTheChosenSlicePaysItAndFliesCoins()
     {
         Roulette();
         var slices = Enumerable.Range(0, 6).Select(i => wheel.GetChild(i));
@@ -285,7 +285,7 @@ public class WaterMenuTests : EngineTest
     }
 
     [Fact]
-    public void J31_WithVideosTheSpinWaitsForVideo16()
+    public void WithVideosTheSpinWaitsForVideo16()
     {
         GlobalValue.VideoAppear = 1;
         Roulette();
@@ -297,7 +297,7 @@ public class WaterMenuTests : EngineTest
     }
 
     [Fact]
-    public void J32_MissionsGrantInOrderShowTheirSetAndDoneDailiesHide()
+    public void MissionsGrantInOrderShowTheirSetAndDoneDailiesHide()
     {
         Save(("coins", 300), ("bottle", 2), ("Magnet", 4), ("SkateBoard", 2), ("daily2", 1), ("daily7", 1));
         var m = Wire<ManageMissionSets>(10);
@@ -313,7 +313,7 @@ public class WaterMenuTests : EngineTest
     }
 
     [Fact]
-    public void J32_AMissionWaitsForTheOneBefore()
+    public void AMissionWaitsForTheOneBefore()
     {
         Save(("coins", 800), ("Magnet", 4), ("SkateBoard", 2));
         var m = Wire<ManageMissionSets>(10);
