@@ -22,11 +22,11 @@ public class Back : MonoBehaviour
     public void BaMainUI()
     {
         service.CallUIType();
-        if (GlobalValue.UITpyeAppear == 1)
+        if (GlobalValue.UITypeAppear == 1)
         {
             SceneManager.LoadScene("MainUI");
         }
-        else if(GlobalValue.UITpyeAppear == 2)
+        else if(GlobalValue.UITypeAppear == 2)
         {
             SceneManager.LoadScene("MainUI2");
         }

@@ -40,7 +40,7 @@ public class BankgameController : MonoBehaviour
 
     public GameObject[] Player;
     public GameObject[] JoystickObject;
-    int PlayerNumers;
+    int PlayerNumbers;
     GameObject[] ActivePlayers;
 
     string PlayerName;
@@ -52,12 +52,12 @@ public class BankgameController : MonoBehaviour
     int RedValue, BlueValue, GreenValue, YellowValue, NeedBot;
 
     /// <summary>
-    /// PlayerPrefs.GetInt returns 0 for a missing key. If PlayerNumers is 0 or above 4, no seat
+    /// PlayerPrefs.GetInt returns 0 for a missing key. If PlayerNumbers is 0 or above 4, no seat
     /// branch matches and nothing is activated.
     /// </summary>
     void Awake()
     {
-        PlayerNumers = PlayerPrefs.GetInt("PlayerNumers");
+        PlayerNumbers = PlayerPrefs.GetInt("PlayerNumers");
         NeedBot = PlayerPrefs.GetInt("NeedBot");
     }
 
@@ -65,7 +65,7 @@ public class BankgameController : MonoBehaviour
     {
         SA = Camera.main.GetComponent<ShowAds>();
         // In single player, bots fill the other three seats and all homes show.
-        if (PlayerNumers == 1)
+        if (PlayerNumbers == 1)
         {
             Player[0].SetActive(true);
             AiPlayer[0].SetActive(true);
@@ -77,7 +77,7 @@ public class BankgameController : MonoBehaviour
                 item.SetActive(true);
             }
         }
-        if (PlayerNumers == 2)
+        if (PlayerNumbers == 2)
         {
             // NeedBot 1 fills the remaining seats with bots and shows every home. Otherwise only
             // the human seats' homes are shown.
@@ -105,7 +105,7 @@ public class BankgameController : MonoBehaviour
             }
 
         }
-        else if (PlayerNumers == 3)
+        else if (PlayerNumbers == 3)
         {
             if (NeedBot == 1)
             {
@@ -134,7 +134,7 @@ public class BankgameController : MonoBehaviour
                 HomeObject[2].SetActive(true);
             }
         }
-        else if (PlayerNumers == 4)
+        else if (PlayerNumbers == 4)
         {
             foreach (var item in Player)
             {
@@ -182,11 +182,11 @@ public class BankgameController : MonoBehaviour
             // Players stay frozen until IsSMove is set. GameOver clears it again.
             item.GetComponent<ChikkenPlayer>().IsSMove = true;
         }
-        StartCoundownTimer();
+        StartCountdownTimer();
 
     }
 
-    private void StartCoundownTimer()
+    private void StartCountdownTimer()
     {
         // This overrides the field's initial 60. 85 s is 85 / 60 → 1 minute and 85 % 60 → 25
         // seconds, which matches the "01 : 25" label.

@@ -9,7 +9,7 @@ public class GlobalValue : MonoBehaviour {
 	public static string apple = "apple";
 	public static string sevenDayValue = "sevenDayValue";
 	public static string videoAppear = "videoAppear";
-	public static string uiTpyeAppear = "uiTpyeAppear";
+	public static string uiTypeAppear = "uiTpyeAppear";
 	public static string commentAppear = "commentAppear";
 	public static string getNoTest_BL = "getNoTest_BL";
 	public static string budan = "budan";
@@ -49,11 +49,11 @@ public class GlobalValue : MonoBehaviour {
               return PlayerPrefs.GetInt(videoAppear, 0); }
 		set { PlayerPrefs.SetInt(videoAppear, value); }
 	}
-	public static int UITpyeAppear//ui风格
+	public static int UITypeAppear//ui风格
 	{
-		get { if (!PlayerPrefs.HasKey(uiTpyeAppear)) { PlayerPrefs.SetInt(uiTpyeAppear, 1); }
-			return PlayerPrefs.GetInt(uiTpyeAppear, 1); }
-		set { PlayerPrefs.SetInt(uiTpyeAppear, value); }
+		get { if (!PlayerPrefs.HasKey(uiTypeAppear)) { PlayerPrefs.SetInt(uiTypeAppear, 1); }
+			return PlayerPrefs.GetInt(uiTypeAppear, 1); }
+		set { PlayerPrefs.SetInt(uiTypeAppear, value); }
 	}
 	public static int CommentAppear//评论激活禁用
 	{

@@ -223,9 +223,7 @@ public class Service : MonoBehaviour {
     }
 
     public void GetValueOfVideoCallback(string str) {
-        int VideoAppear = int.Parse(str);
-
-        GlobalValue.VideoAppear = VideoAppear;
+        GlobalValue.VideoAppear = int.Parse(str);
     }
 
     public void CallCommentAppeared() {
@@ -235,8 +233,7 @@ public class Service : MonoBehaviour {
     }
 
     public void GetValueOfCommentCallback(string str) {
-        int CommentAppear = int.Parse(str);
-        GlobalValue.CommentAppear = CommentAppear;
+        GlobalValue.CommentAppear = int.Parse(str);
     }
 
     public void CallCdkey() {
@@ -288,8 +285,7 @@ public class Service : MonoBehaviour {
     }
 
     public void GetPercentCallback(string str) {
-        int GetNoTest_BL = int.Parse(str);
-        GlobalValue.GetNoTest_BL = GetNoTest_BL;
+        GlobalValue.GetNoTest_BL = int.Parse(str);
     }
 
     public void CallBudan() {
@@ -313,8 +309,7 @@ public class Service : MonoBehaviour {
     }
 
     public void GetShowAdsLevel(string str) {
-        int GetShowAdsLevel = int.Parse(str);
-        GlobalValue.GetShowAdsLevel = GetShowAdsLevel;
+        GlobalValue.GetShowAdsLevel = int.Parse(str);
     }
 
     public void CallShowAds() {
@@ -342,10 +337,10 @@ public class Service : MonoBehaviour {
         }
         else if (SceneManager.GetActiveScene().name == "Main_Fly" && !GameController.instance.isGameOver) {
             CallUIType();
-            if (GlobalValue.UITpyeAppear == 1) {
+            if (GlobalValue.UITypeAppear == 1) {
                 SceneManager.LoadScene("MainUI");
             }
-            else if (GlobalValue.UITpyeAppear == 2) {
+            else if (GlobalValue.UITypeAppear == 2) {
                 SceneManager.LoadScene("MainUI2");
             }
         }
@@ -398,8 +393,7 @@ public class Service : MonoBehaviour {
     }
 
     public void GetUIType(string str) {
-        int UITpyeAppear = int.Parse(str);
-        GlobalValue.UITpyeAppear = UITpyeAppear;
+        GlobalValue.UITypeAppear = int.Parse(str);
     }
 
     public void OpenInfo() {

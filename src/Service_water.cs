@@ -229,8 +229,7 @@ public class Service_water : MonoBehaviour
 
     public void GetValueOfVideoCallback(string str)
     {
-        int num = int.Parse(str);
-        GlobalValue.VideoAppear = num;
+        GlobalValue.VideoAppear = int.Parse(str);
     }
 
     public void CallCommentAppeared()
@@ -241,8 +240,7 @@ public class Service_water : MonoBehaviour
     }
     public void GetValueOfCommentCallback(string str)
     {
-        int num = int.Parse(str);
-        GlobalValue.CommentAppear = num;
+        GlobalValue.CommentAppear = int.Parse(str);
     }
 
     //--------以上是给安卓调用的
@@ -315,8 +313,7 @@ public class Service_water : MonoBehaviour
     }
     public void GetPercentCallback(string str)
     {
-        int num = int.Parse(str);
-        GlobalValue.GetNoTest_BL = num;
+        GlobalValue.GetNoTest_BL = int.Parse(str);
     }
 
     public void CallBudan()
@@ -343,8 +340,7 @@ public class Service_water : MonoBehaviour
     }
     public void GetShowAdsLevel(string str)
     {
-        int num = int.Parse(str);
-        GlobalValue.GetShowAdsLevel = num;
+        GlobalValue.GetShowAdsLevel = int.Parse(str);
     }
 
     public void CallShowAds()
@@ -376,11 +372,11 @@ public class Service_water : MonoBehaviour
             Destroy(GameObject.Find("OpenIABEventManager").gameObject);
             Destroy(GameObject.Find("Audio Source").gameObject);
             CallUIType();
-            if (GlobalValue.UITpyeAppear == 1)
+            if (GlobalValue.UITypeAppear == 1)
             {
                 SceneManager.LoadScene("MainUI");
             }
-            else if (GlobalValue.UITpyeAppear == 2)
+            else if (GlobalValue.UITypeAppear == 2)
             {
                 SceneManager.LoadScene("MainUI2");
             }
@@ -402,8 +398,7 @@ public class Service_water : MonoBehaviour
     }
     public void GetUIType(string str)
     {
-        int num = int.Parse(str);
-        GlobalValue.UITpyeAppear = num;
+        GlobalValue.UITypeAppear = int.Parse(str);
     }
 
 

@@ -50,7 +50,7 @@ public class changeText : MonoBehaviour
     private void Start()
     {
         // Called before the 3 s wait. The scene choice in changescene reads
-        // GlobalValue.UITpyeAppear.
+        // GlobalValue.UITypeAppear.
         Camera.main.GetComponent<Service>().CallUIType();
         StartCoroutine(changescene());
     }
@@ -59,9 +59,9 @@ public class changeText : MonoBehaviour
     {
         yield return new WaitForSeconds(3f);
         // Values other than 1 or 2 load nothing.
-        if(GlobalValue.UITpyeAppear == 2)
+        if(GlobalValue.UITypeAppear == 2)
         SceneManager.LoadScene("MainUI2");
-        else if (GlobalValue.UITpyeAppear == 1)
+        else if (GlobalValue.UITypeAppear == 1)
         {
             SceneManager.LoadScene("MainUI");
 

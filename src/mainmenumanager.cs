@@ -362,12 +362,12 @@ public class mainmenumanager : MonoBehaviour
 		UnityEngine.Object.Destroy(GameObject.Find("OpenIABEventManager").gameObject);
 		UnityEngine.Object.Destroy(GameObject.Find("Audio Source").gameObject);
 		Camera.main.gameObject.GetComponent<Service_water>().CallUIType();
-		if (GlobalValue.UITpyeAppear == 2)
+		if (GlobalValue.UITypeAppear == 2)
 		{
 			SceneManager.LoadScene("MainUI2");
 			return;
 		}
-		if (GlobalValue.UITpyeAppear == 1)
+		if (GlobalValue.UITypeAppear == 1)
 		{
 			SceneManager.LoadScene("MainUI");
 		}

@@ -160,7 +160,7 @@ public class LauncherTests : EngineTest
         Go("LevelSElection", canvas, state == "open");
         Go("Play Button", Go("[MENU]", canvas));
         (GameController.instance = Go("Race", active: false).AddComponent<GameController>()).isGameOver = state == "race";
-        UITpyeAppear = state == "ui2" ? 2 : 1;
+        UITypeAppear = state == "ui2" ? 2 : 1;
         TapTostart.affichscore = state != "";
         Global_Sky.GameOver = state == "over";
         exit(Bridge(scene == "MainScene"));
@@ -216,7 +216,7 @@ public class LauncherTests : EngineTest
     public void AndroidSettingsAreKept(bool water)
     {
         Bridge(water);
-        int[] Settings() => new[] { VideoAppear, CommentAppear, UITpyeAppear, GetNoTest_BL, GetShowAdsLevel };
+        int[] Settings() => new[] { VideoAppear, CommentAppear, UITypeAppear, GetNoTest_BL, GetShowAdsLevel };
         Assert.Equal(new[] { 0, 0, 1, 100, 0 }, Settings());
         Answer("GetValueOfVideoCallback", "1");
         Answer("GetValueOfCommentCallback", "1");
