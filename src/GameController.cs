@@ -191,10 +191,7 @@ public class GameController : MonoBehaviour
         playerController.Reset();
         aiManager.Reset();
 
-        // A new ease replaces one still running, so the two never pull against each other.
-        if (fovCoroutine != null)
-            StopCoroutine(fovCoroutine);
-        fovCoroutine = StartCoroutine(LerpCameraFOV(60));
+        EaseCameraFOV(60);
 
         progressionSlider.value = (float)followers[0].result.percent;
     }
@@ -217,10 +214,18 @@ public class GameController : MonoBehaviour
 
         cameraBrain.enabled = true;
 
+        EaseCameraFOV(40);
+        StartCoroutine("TimerCoroutine");
+    }
+
+    /// <summary>
+    /// A new ease replaces one still running, so the two never pull against each other.
+    /// </summary>
+    void EaseCameraFOV(float targetFOV)
+    {
         if (fovCoroutine != null)
             StopCoroutine(fovCoroutine);
-        fovCoroutine = StartCoroutine(LerpCameraFOV(40));
-        StartCoroutine("TimerCoroutine");
+        fovCoroutine = StartCoroutine(LerpCameraFOV(targetFOV));
     }
 
     IEnumerator LerpCameraFOV(float targetFOV)
